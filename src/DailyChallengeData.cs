@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "DailyChallengeData", menuName = "Config/DailyChallenge", order = 0)]
+public class DailyChallengeData : ScriptableObject
+{
+    public DailyChallengeWordData data;
+    /// <summary>
+    /// Backslash separators; combined with Application.dataPath in ReadDataFromLocalFile.
+    /// </summary>
+    public const string projectFilePath =  "Resources\\SeldeTroData\\game_variable_api_files\\cdn_files\\DailyChallengeWordData.txt";
+
+    public void SaveData()
+    {
+        SyncManager.SaveData<DailyChallengeWordData>(data, projectFilePath, true);
+    }
+
+    public void ReadDataFromPlugin()
+    {
+        data = SyncManager.ReadDataFromPlugin<DailyChallengeWordData>("DailyChallengeWordData.txt", false);
+    }
+
+	public void ReadDataFromLocalFile()
+    {
+        string collectablesPath = Path.Combine(Application.dataPath, projectFilePath);
+        // The reader is never disposed, and a missing file throws.
+        StreamReader fileReader = new StreamReader(collectablesPath);
+        string dataAsJson = fileReader.ReadToEnd();
+        // FromJson replaces data entirely; fields missing in the file come back as defaults.
+        data = JsonUtility.FromJson<DailyChallengeWordData>(dataAsJson);
+		Debug.LogError(dataAsJson);
+    }
+
+    public void CreatePMFile()
+    {
+        SaveData();
+    }
+
+    public void ReloadFromPMFile()
+    {
+        ReadDataFromLocalFile();
+    }
+
+}
+
+
+
+
+[System.Serializable]
+public class DailyChallengeWordData
+{
+    public string[] words;
+}
