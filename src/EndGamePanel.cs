@@ -333,12 +333,22 @@ public class EndGamePanel : MonoBehaviour
 	
 	public void DisableAllCharacter()
 	{
-		
-		
+		for (int i = 0; i < playerDummies.Length; i++)
+			playerDummies[i].gameObject.SetActive(false);
 	}
 	
+	/// <summary>Shows the selected character's dummy alone and returns it.</summary>
 	public GameObject EnableCharacter()
 	{
+		DisableAllCharacter();
+		for (int i = 0; i < playerDummies.Length; i++)
+		{
+			if (playerDummies[i].characterType == CharacterManager.instance.CurrentSelChar)
+			{
+				playerDummies[i].gameObject.SetActive(true);
+				return playerDummies[i].gameObject;
+			}
+		}
 	    return null;
 	}
 	

@@ -26,9 +26,11 @@ public class EnemyVFXManager : MonoBehaviour {
                 particleSystems[i].Play();
             }
         }
-        // A nonzero timer means a revive countdown was interrupted and resumes where it stopped.
+        // A nonzero timer means a revive countdown is pending; the running one is stopped first, as in
+        // PlayReviveEffect, and the restarted one goes on from the same timer.
         if (reviveEffectTimer > 0f)
         {
+            StopCoroutine("ReviveEffect");
             StartCoroutine("ReviveEffect");
         }
     }

@@ -1810,13 +1810,13 @@ public class GUIClickEventReceiver : MonoBehaviour {
 
 			case ClickType.OnClickKrishna_Supreme_Purchase:
 			{
-					MBSingleton<CharacterSelectionPanel>.Instance.OnClick (LittleKrishnaManager.Character.KRISHNA_MIGHTY);
+					MBSingleton<CharacterSelectionPanel>.Instance.OnClick (LittleKrishnaManager.Character.KRISHNA_SUPREME);
 					break;
 			}	
 
 			case ClickType.OnClickKrishna_Mighty_Purchase:
 			{
-					MBSingleton<CharacterSelectionPanel>.Instance.OnClick (LittleKrishnaManager.Character.KRISHNA_SUPREME);
+					MBSingleton<CharacterSelectionPanel>.Instance.OnClick (LittleKrishnaManager.Character.KRISHNA_MIGHTY);
 					break;
 			}	
 			case ClickType.OnClickRadha_Purchase:
@@ -2579,7 +2579,7 @@ public class GUIClickEventReceiver : MonoBehaviour {
 			DataManager.instance.SetGoldBadge (true);
 			return;
 		}
-		else if (DataManager.instance.GetProgressionLevel () + 1 >= 100 && !DataManager.instance.GetGoldbadge ()) 
+		else if (DataManager.instance.GetProgressionLevel () + 1 >= 100 && !DataManager.instance.GetPlatinumbadge ()) 
 		{
 			GUIManager.instance.showGUI (GUIState.BadgeUnlock);
 			DataManager.instance.SetPlatinumBadge (true);

@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public class InfiniteRunnerStarterPackUtility : MonoBehaviour
+public static class InfiniteRunnerStarterPackUtility
 {
-    public static void ActiveRecursively(Transform obj, bool active)
+    public static void ActiveRecursively(this Transform obj, bool active)
     {
         if (obj == null)
         {

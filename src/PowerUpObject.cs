@@ -291,11 +291,10 @@ public class PowerUpObject : CollidableObject
                 {
                     DataManager.instance.SetCumulativeDistanceMovedForMission_NoPowerUps(0f);
                 }
-            }
 
-            // This sits outside the player check, so while a special power-up is active, any
-            // collider entering removes the pickup.
-            deactivate();
+                // Inside the player check, as in the other branch: only the player removes the pickup.
+                deactivate();
+            }
         }
     }
 

@@ -248,9 +248,8 @@ public class StoreEventListener : MonoBehaviour
                 break;
 
             case StoreEventType.BuyScoreBooster:
-                // Reads powerUpData[2] and writes powerUpDisplay[2], the same slots BuyRevive
-                // uses.
-                cost = storeData.powerUpData[2].getCost();
+                // The score booster has its own slot, 4, apart from the revive's slot 2.
+                cost = storeData.powerUpData[4].getCost();
                 if (DataManager.instance.GetTotalCoins() >= cost)
                 {
                     RGAnalyticsManager.SendEvent_LittleSingham("Single_Use", "SCORE BOOSTER", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "Sink", "1", cost.ToString(), DataManager.instance.GetTotalCoins().ToString());
@@ -260,11 +259,11 @@ public class StoreEventListener : MonoBehaviour
                     LanguageSelectionType currentSelectedLanguageType = (LanguageSelectionType)DataManager.instance.getLanguage();
                     if (currentSelectedLanguageType.ToString() != LanguageSelectionType.Arabic.ToString())
                     {
-                        storeData.powerUpDisplay[2].Status.text = DataManager.instance.GetScoreBoosterCount().ToString();
+                        storeData.powerUpDisplay[4].Status.text = DataManager.instance.GetScoreBoosterCount().ToString();
                     }
                     else
                     {
-                        storeData.powerUpDisplay[2].Status.text = DataManager.instance.GetScoreBoosterCount().ToString();
+                        storeData.powerUpDisplay[4].Status.text = DataManager.instance.GetScoreBoosterCount().ToString();
                     }
                     StorePanel.instance.CoinUpdate();
                 }

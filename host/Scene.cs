@@ -1,0 +1,310 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+namespace Host
+{
+	/// <summary>
+	/// The host's part of the engine: builds the game's scene in code, runs its frames and taps its
+	/// buttons. The program and the tests build the scene through this class alike.
+	/// </summary>
+	public class Scene
+	{
+		public const float FrameTime = 1f / 30f;
+
+		static readonly Assembly GameAssembly = typeof(GUIClickEventReceiver).Assembly;
+
+		/// <summary>One object per manager; GameManager and LeaderBoardManager share one.</summary>
+		static readonly string[][] Managers =
+		{
+			new[] { "GameManager", "LeaderBoardManager" },
+			new[] { "DataManager" }, new[] { "AudioManager" }, new[] { "MissionManager" },
+			new[] { "PowerUpManager" }, new[] { "SpecialPowerUpManager" }, new[] { "CharacterManager" },
+			new[] { "StoreManager" }, new[] { "InfiniteObjectGenerator" }, new[] { "InfiniteObjectManager" },
+			new[] { "FlyCoinsManager" }, new[] { "UpgradeData" }, new[] { "StoreData" }, new[] { "LevelUpManager" },
+			new[] { "AchievementManager" }, new[] { "FirebaseAnalyticsManager" }, new[] { "MarshMallowManager" },
+			new[] { "Default" }, new[] { "EnemyAI", "EnemyVFXManager" },
+		};
+
+		/// <summary>The world's objects that `touch` reaches, by name: component and its settings.</summary>
+		static readonly (string name, string type, string field, string value)[] WorldObjects =
+		{
+			("Magnet", "PowerUpObject", "powerUpType", "CoinMagnet"),
+			("Shield", "PowerUpObject", "powerUpType", "Invincibility"),
+			("SpeedBoost", "PowerUpObject", "powerUpType", "SpeedIncrease"),
+			("ScoreMultiplier", "PowerUpObject", "powerUpType", "ScoreMultiplier"),
+			("Token", "PowerUpObject", "powerUpType", "Revive"),
+			("CharacterToken", "PowerUpObject", "powerUpType", "CharacterToken"),
+			("MysteryBox", "PowerUpObject", "powerUpType", "MysteryBox"),
+			("MileStone", "PowerUpObject", "powerUpType", "MileStone"),
+			("JetPack", "PowerUpObject", "powerUpType", "JetPack"),
+			("Matki", "PowerUpObject", "powerUpType", "Matki"),
+			("Modak", "PowerUpObject", "powerUpType", "Modak"),
+			("FestivalItem", "FestivalItem", null, null),
+			("RedProjectile", "EnemyProjectile", "projectileType", "SmallRed"),
+			("GreenProjectile", "EnemyProjectile", "projectileType", "Green"),
+			("Taunt", "TauntTrigger", null, null),
+			("Curvature", "CurvatureController", null, null),
+			("Follower", "KrishnaSinghamFollower", null, null),
+			("Bike", "BikeDummy", null, null),
+			("EnvironmentAudio", "EnvironmentAudioController", null, null),
+			("DelayedAnimator", "EnableAnimatorWithDelay", null, null),
+			("MovingObstacle", "MovingObstacleTrigger", null, null),
+		};
+
+		readonly Dictionary<Type, Component> singletons = new Dictionary<Type, Component>();
+		public GameObject Root { get; private set; }
+		public GameObject GuiRoot { get; private set; }
+		public GameObject World { get; private set; }
+		public GameObject Player { get; private set; }
+
+		/// <summary>Builds a fresh scene; PlayerPrefs come from prefsPath when given, else start empty.</summary>
+		public static Scene Build(string prefsPath = null)
+		{
+			EngineLoop.Reset();
+			if (prefsPath != null)
+				PlayerPrefs.Load(prefsPath);
+			LeaderboardServer.Register();
+			var scene = new Scene();
+			scene.Create();
+			return scene;
+		}
+
+		void Create()
+		{
+			// Built inactive and woken at once, the way a scene loads: managers first, then the GUI and world.
+			Root = new GameObject("Scene");
+			Root.SetActive(false);
+			foreach (var group in Managers)
+			{
+				var types = group.Select(Find).Where(t => t != null).ToArray();
+				if (types.Length == 0)
+					continue;
+				var go = Child(Root, group[0]);
+				foreach (var t in types)
+					singletons[t] = go.AddComponent(t);
+			}
+			Player = Child(Root, "Player");
+			Player.layer = LayerMask.NameToLayer("Player");
+			Player.AddComponent<BoxCollider>();
+			singletons[typeof(PlayerController)] = Player.AddComponent<PlayerController>();
+
+			GuiRoot = Child(Root, "GUI");
+			singletons[typeof(GUIManager)] = GuiRoot.AddComponent<GUIManager>();
+
+			World = Child(Root, "World");
+			foreach (var w in WorldObjects)
+			{
+				var t = Find(w.type);
+				var go = Child(World, w.name);
+				var c = go.AddComponent(t);
+				if (w.field != null)
+				{
+					var f = t.GetField(w.field);
+					f.SetValue(c, Enum.Parse(f.FieldType, w.value));
+				}
+			}
+
+			foreach (var c in singletons.Values.ToList())
+				Wire(c, 0);
+			foreach (var c in World.GetComponentsInChildren<MonoBehaviour>(true))
+				Wire(c, 0);
+			FillPlayerDummies();
+
+			Root.SetActive(true);
+			// The panels woke up active, as the scene holds them; GUIManager opens the first screen.
+			foreach (var panel in Panels())
+				panel.SetActive(false);
+		}
+
+		static Type Find(string name)
+		{
+			return GameAssembly.GetType(name) ?? typeof(WWW).Assembly.GetType(name);
+		}
+
+		static GameObject Child(GameObject parent, string name)
+		{
+			var go = new GameObject(name);
+			go.transform.SetParent(parent.transform);
+			return go;
+		}
+
+		static IEnumerable<FieldInfo> InspectorFields(Type t)
+		{
+			for (; t != null && t.Assembly != typeof(MonoBehaviour).Assembly; t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null)
+						yield return f;
+		}
+
+		/// <summary>
+		/// Gives each inspector field of type GameObject or Component that was left unwired a child
+		/// object of its own, the way an editor-built scene gives it one: a GameObject field gets the
+		/// component whose class bears the field's name, a Component field its own type; a field whose
+		/// type is a manager points at that manager.
+		/// </summary>
+		void Wire(Component owner, int depth)
+		{
+			foreach (var f in InspectorFields(owner.GetType()))
+			{
+				if (f.IsStatic || f.GetValue(owner) as UnityEngine.Object != null)
+					continue;
+				Component existing;
+				if (singletons.TryGetValue(f.FieldType, out existing))
+				{
+					f.SetValue(owner, existing);
+					continue;
+				}
+				if (depth > 3)
+					continue;
+				if (f.FieldType == typeof(GameObject))
+				{
+					var go = Child(owner.gameObject, f.Name);
+					var t = ComponentNamed(f.Name);
+					if (t != null && !singletons.ContainsKey(t))
+						Wire(go.AddComponent(t), depth + 1);
+					if (owner is GUIManager && go.GetComponent<GUIClickEventReceiver>() == null)
+						go.AddComponent<GUIClickEventReceiver>();
+					Decorate(go);
+					f.SetValue(owner, go);
+				}
+				else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.FieldType != typeof(Transform))
+				{
+					var go = Child(owner.gameObject, f.Name);
+					var c = go.AddComponent(f.FieldType);
+					Decorate(go);
+					Wire(c, depth + 1);
+					f.SetValue(owner, c);
+				}
+			}
+		}
+
+		static Type ComponentNamed(string field)
+		{
+			string name = field.TrimStart('_');
+			foreach (var suffix in new[] { "Obj", "_obj", "Object" })
+				if (name.EndsWith(suffix))
+					name = name.Substring(0, name.Length - suffix.Length);
+			return GameAssembly.GetTypes().FirstOrDefault(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract
+				&& string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase));
+		}
+
+		/// <summary>Buttons carry a sprite with an icon under it, as panels read GetChild(0).GetChild(0).</summary>
+		static void Decorate(GameObject go)
+		{
+			if (go.GetComponent<GUIClickEventReceiver>() == null && go.GetComponent<UIButton>() == null && go.GetComponent<StoreEventListener>() == null)
+				return;
+			var label = Child(go, "Label");
+			label.AddComponent<UISprite>();
+			Child(label, "Icon").AddComponent<UISprite>();
+		}
+
+		void FillPlayerDummies()
+		{
+			var panel = GuiRoot.GetComponentsInChildren<EndGamePanel>(true).FirstOrDefault();
+			if (panel == null)
+				return;
+			var dummies = new List<PlayerDummy>();
+			for (var type = CharacterType.NONE + 1; type < CharacterType.MAX; type++)
+			{
+				var d = Child(panel.gameObject, "Dummy_" + type).AddComponent<PlayerDummy>();
+				d.characterType = type;
+				dummies.Add(d);
+			}
+			panel.playerDummies = dummies.ToArray();
+		}
+
+		/// <summary>The panel objects that GUIManager holds.</summary>
+		public IEnumerable<GameObject> Panels()
+		{
+			var gui = GUIManager.instance;
+			return InspectorFields(typeof(GUIManager)).Where(f => f.FieldType == typeof(GameObject))
+				.Select(f => f.GetValue(gui) as GameObject).Where(g => g != null && g != gui.gameObject).Distinct();
+		}
+
+		public void Frames(int count)
+		{
+			for (int i = 0; i < count; i++)
+				EngineLoop.Step(FrameTime);
+		}
+
+		public void Wait(float seconds)
+		{
+			Frames(Math.Max(1, (int)Math.Round(seconds / FrameTime)));
+		}
+
+		/// <summary>
+		/// Taps a button of the given ClickType or StoreEventType: an active one first, else one set to it.
+		/// Returns false when the type is unknown.
+		/// </summary>
+		public bool Click(string type)
+		{
+			ClickType click;
+			StoreEventType storeEvent;
+			MonoBehaviour button = null;
+			if (Enum.TryParse(type, out click))
+			{
+				var all = Objects<GUIClickEventReceiver>().Where(r => r.clickType == click).ToList();
+				button = all.FirstOrDefault(r => r.gameObject.activeInHierarchy) ?? all.FirstOrDefault();
+				if (button == null)
+					button = Child(GuiRoot, type).AddComponent<GUIClickEventReceiver>();
+				((GUIClickEventReceiver)button).clickType = click;
+			}
+			else if (Enum.TryParse(type, out storeEvent))
+			{
+				var all = Objects<StoreEventListener>().Where(r => r.clickType == storeEvent).ToList();
+				button = all.FirstOrDefault(r => r.gameObject.activeInHierarchy) ?? all.FirstOrDefault();
+				if (button == null)
+				{
+					button = Child(GuiRoot, type).AddComponent<StoreEventListener>();
+					((StoreEventListener)button).clickType = storeEvent;
+				}
+			}
+			else
+				return false;
+			button.SendMessage("OnClick");
+			Frames(1);
+			return true;
+		}
+
+		/// <summary>The player's collider enters the named object's trigger.</summary>
+		public bool Touch(string name)
+		{
+			var target = World.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+			if (target == null)
+				return false;
+			target.SetActive(true);
+			target.SendMessage("OnTriggerEnter", Player.GetComponent<Collider>());
+			Frames(1);
+			return true;
+		}
+
+		static IEnumerable<T> Objects<T>() where T : Component
+		{
+			return EngineLoop.AllObjects.SelectMany(g => g.GetComponents<T>());
+		}
+
+		/// <summary>The renderer's part: each active panel with its visible labels and sprites.</summary>
+		public string Show()
+		{
+			var sb = new StringBuilder();
+			foreach (var panel in Panels().Where(p => p.activeInHierarchy))
+			{
+				sb.AppendLine("[" + panel.name + "]");
+				foreach (var w in panel.GetComponentsInChildren<UIWidget>(false))
+				{
+					var label = w as UILabel;
+					var sprite = w as UISprite;
+					if (label != null && !string.IsNullOrEmpty(label.text))
+						sb.AppendLine("  " + w.name + ": " + label.text);
+					else if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+						sb.AppendLine("  " + w.name + " (sprite " + sprite.spriteName + ")");
+				}
+			}
+			return sb.ToString();
+		}
+	}
+}
