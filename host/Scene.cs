@@ -25,8 +25,8 @@ namespace Host
 			new[] { "PowerUpManager" }, new[] { "SpecialPowerUpManager" }, new[] { "CharacterManager" },
 			new[] { "StoreManager" }, new[] { "InfiniteObjectGenerator" }, new[] { "InfiniteObjectManager" },
 			new[] { "FlyCoinsManager" }, new[] { "UpgradeData" }, new[] { "StoreData" }, new[] { "LevelUpManager" },
-			new[] { "AchievementManager" }, new[] { "FirebaseAnalyticsManager" }, new[] { "MarshMallowManager" },
-			new[] { "Default" }, new[] { "EnemyAI", "EnemyVFXManager" },
+			new[] { "AchievementManager" }, new[] { "FirebaseAnalyticsManager" },
+			new[] { "Default", "MarshMallowManager" }, new[] { "EnemyAI", "EnemyVFXManager" },
 		};
 
 		/// <summary>The world's objects that `touch` reaches, by name: component and its settings.</summary>
@@ -67,6 +67,9 @@ namespace Host
 			EngineLoop.Reset();
 			if (prefsPath != null)
 				PlayerPrefs.Load(prefsPath);
+			IAPManager.Reset();
+			FacebookSDKManager.Reset();
+			LeaderboardServer.Reset();
 			LeaderboardServer.Register();
 			var scene = new Scene();
 			scene.Create();
@@ -100,6 +103,9 @@ namespace Host
 			{
 				var t = Find(w.type);
 				var go = Child(World, w.name);
+				go.AddComponent<MeshRenderer>();
+				go.AddComponent<Animator>();
+				go.AddComponent<AudioSource>();
 				var c = go.AddComponent(t);
 				if (w.field != null)
 				{
@@ -108,21 +114,39 @@ namespace Host
 				}
 			}
 
+			// The GUI first, so that managers that hold a panel point at the GUI's own one.
+			Wire(singletons[typeof(GUIManager)], 0);
 			foreach (var c in singletons.Values.ToList())
 				Wire(c, 0);
 			foreach (var c in World.GetComponentsInChildren<MonoBehaviour>(true))
 				Wire(c, 0);
+			var gui = (GUIManager)Single(typeof(GUIManager));
+			foreach (var name in OnHud)
+			{
+				var f = typeof(GUIManager).GetField(name);
+				var value = f == null ? null : f.GetValue(gui);
+				var widget = value as GameObject ?? (value as Component)?.gameObject;
+				if (widget != null)
+					widget.transform.SetParent(gui.hudPanel.transform);
+			}
 			FillPlayerDummies();
+			FillArt();
 
+			// The scene holds its panels active, so each wakes at load: managers first, the store's
+			// panel before the screens that read it; then they are hidden and GUIManager opens the first screen.
+			var panels = Panels().OrderBy(p => p.GetComponent<EndGamePanel>() != null).ThenBy(p => p.GetComponent<StorePanel>() == null).ToList();
+			foreach (var panel in panels)
+				panel.SetActive(false);
 			Root.SetActive(true);
-			// The panels woke up active, as the scene holds them; GUIManager opens the first screen.
-			foreach (var panel in Panels())
+			foreach (var panel in panels)
+				panel.SetActive(true);
+			foreach (var panel in panels)
 				panel.SetActive(false);
 		}
 
 		static Type Find(string name)
 		{
-			return GameAssembly.GetType(name) ?? typeof(WWW).Assembly.GetType(name);
+			return GameAssembly.GetType(name) ?? typeof(WWW).Assembly.GetType("UnityEngine." + name);
 		}
 
 		static GameObject Child(GameObject parent, string name)
@@ -152,6 +176,11 @@ namespace Host
 			{
 				if (f.IsStatic || f.GetValue(owner) as UnityEngine.Object != null)
 					continue;
+				if (f.GetValue(owner) == null && Serialized(f.FieldType) != null)
+				{
+					f.SetValue(owner, Serialized(f.FieldType));
+					continue;
+				}
 				Component existing;
 				if (singletons.TryGetValue(f.FieldType, out existing))
 				{
@@ -164,8 +193,12 @@ namespace Host
 				{
 					var go = Child(owner.gameObject, f.Name);
 					var t = ComponentNamed(f.Name);
-					if (t != null && !singletons.ContainsKey(t))
-						Wire(go.AddComponent(t), depth + 1);
+					if (t != null && Single(t) == null)
+						Wire(Register(go.AddComponent(t)), depth + 1);
+					foreach (var extra in Extras.Where(e => e.field == f.Name))
+						Wire(Register(go.AddComponent(Find(extra.type))), depth + 1);
+					foreach (var sub in SubPanels.Where(e => e.field == f.Name))
+						Wire(Register(Child(go, sub.type).AddComponent(Find(sub.type))), depth + 1);
 					if (owner is GUIManager && go.GetComponent<GUIClickEventReceiver>() == null)
 						go.AddComponent<GUIClickEventReceiver>();
 					Decorate(go);
@@ -174,12 +207,74 @@ namespace Host
 				else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.FieldType != typeof(Transform))
 				{
 					var go = Child(owner.gameObject, f.Name);
-					var c = go.AddComponent(f.FieldType);
+					var c = Register(go.AddComponent(f.FieldType));
+					foreach (var extra in Extras.Where(e => e.field == f.Name))
+						Wire(Register(go.AddComponent(Find(extra.type))), depth + 1);
 					Decorate(go);
 					Wire(c, depth + 1);
 					f.SetValue(owner, c);
 				}
 			}
+		}
+
+		/// <summary>Components that a panel's code finds beside the one its field names.</summary>
+		static readonly (string field, string type)[] Extras =
+		{
+			("TimerMysteryBox", "MysteryBoxTimer"),
+			("storeClothsPanel", "StoreViewCustomCharacter"),
+			("storeClothsPanel", "CharacterCustomization"),
+			("mainMenuPanel", "FreeCoinsMenuManager"),
+			("DailyChallengePanelObj", "DailyChallengeReward"),
+			("missionCompletedPanel", "MissionCompletePanel"),
+			("loadingPanel", "Animation"),
+			("profileObject", "LeaderBoardProfile"),
+		};
+
+		/// <summary>GUIManager's in-game widgets stand on the HUD.</summary>
+		static readonly string[] OnHud = { "inGameScore", "inGameDistance", "missionNotificationText",
+			"inGameRightPanel_MegaHeadStart", "inGameRightPanel_HeadStart", "inGameRightPanel_ScoreBooster", "inGameRightPanel_Hoverboard" };
+
+		/// <summary>Panels that stand as children of a screen: the screen's field and the panel's component.</summary>
+		static readonly (string field, string type)[] SubPanels =
+		{
+			("hudPanel", "InGameRightPanel"),
+			("hudPanel", "LapPercentage"),
+			("mainMenuPanel", "DailyRewardSubPanel"),
+			("mainMenuPanel", "FBTopRunPanel"),
+		};
+
+		/// <summary>Panels and managers hold a static instance of their own type: there is one of each.</summary>
+		Component Register(Component c)
+		{
+			var t = c.GetType();
+			if (IsSingle(t) && !singletons.ContainsKey(t))
+				singletons[t] = c;
+			return c;
+		}
+
+		static bool IsSingle(Type t)
+		{
+			return t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+				.Any(f => f.FieldType == t && (f.Name == "instance" || f.Name == "Instance"));
+		}
+
+		Component Single(Type t)
+		{
+			Component c;
+			return singletons.TryGetValue(t, out c) ? c : null;
+		}
+
+		/// <summary>As the engine's serializer leaves them: empty strings and arrays, fresh serializable classes.</summary>
+		static object Serialized(Type t)
+		{
+			if (t == typeof(string))
+				return "";
+			if (t.IsArray)
+				return Array.CreateInstance(t.GetElementType(), 0);
+			if (t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(UnityEngine.Object).IsAssignableFrom(t)
+				&& t.GetConstructor(Type.EmptyTypes) != null && !typeof(Delegate).IsAssignableFrom(t))
+				return Activator.CreateInstance(t);
+			return null;
 		}
 
 		static Type ComponentNamed(string field)
@@ -197,8 +292,12 @@ namespace Host
 		{
 			if (go.GetComponent<GUIClickEventReceiver>() == null && go.GetComponent<UIButton>() == null && go.GetComponent<StoreEventListener>() == null)
 				return;
+			if (go.GetComponent<UISprite>() == null)
+				go.AddComponent<UISprite>();
 			var label = Child(go, "Label");
 			label.AddComponent<UISprite>();
+			label.AddComponent<UILabel>();
+			label.AddComponent<Fix3dTextCS>();
 			Child(label, "Icon").AddComponent<UISprite>();
 		}
 
@@ -217,10 +316,26 @@ namespace Host
 			panel.playerDummies = dummies.ToArray();
 		}
 
+		/// <summary>Missing art is a blank placeholder; the world's curves are the scene's settings.</summary>
+		void FillArt()
+		{
+			var tokens = ((GameManager)Single(typeof(GameManager))).characterTokenTextures;
+			for (int i = 0; i < tokens.Length; i++)
+				tokens[i] = tokens[i] ?? new Texture2D(64, 64);
+			var curves = World.GetComponentInChildren<CurvatureController>(true);
+			curves.staticCurve = false;
+			for (var type = (CurveTypes)0; Enum.IsDefined(typeof(CurveTypes), type); type++)
+			{
+				float side = type.ToString().StartsWith("Right") ? 1f : -1f;
+				float height = type.ToString().EndsWith("Top") ? 1f : -1f;
+				curves.curveConfigs.Add(new CurveConfig { name = type.ToString(), nearCurve = new Vector4(side * 2f, height, 0f, 0f), farCurve = new Vector4(side * 4f, height * 2f, 0f, 0f) });
+			}
+		}
+
 		/// <summary>The panel objects that GUIManager holds.</summary>
 		public IEnumerable<GameObject> Panels()
 		{
-			var gui = GUIManager.instance;
+			var gui = (GUIManager)Single(typeof(GUIManager));
 			return InspectorFields(typeof(GUIManager)).Where(f => f.FieldType == typeof(GameObject))
 				.Select(f => f.GetValue(gui) as GameObject).Where(g => g != null && g != gui.gameObject).Distinct();
 		}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>Spawn probability settings of an infinite object.</summary>
+public class AppearanceProbability : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>Placement rules of an infinite object.</summary>
+public class AppearanceRules : MonoBehaviour
+{
+}

@@ -1,0 +1,4 @@
+/// <summary>Placement rules of an obstacle.</summary>
+public class CollidableAppearanceRules : AppearanceRules
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>The chasing enemies.</summary>
+public enum EnemyAIType
+{
+	Shambala,
+	Johny,
+	Puppy
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The selectable languages, in the order of DataManager.getLanguage() indices.
+/// </summary>
+public enum LanguageSelectionType
+{
+	English,
+	Hindi,
+	Arabic
+}

@@ -1,0 +1,84 @@
+using RGPlugins.Billing;
+using UnityEngine;
+
+/// <summary>
+/// The heroes of the character screen. They are the characters that CharacterData.eCharacter
+/// lists, and each one plays as the CharacterType at the same place in CharacterManager's
+/// catalogue (KRISHNA is Gopal, ..., RADHA is Lucky), so selection and unlocking stay in
+/// CharacterManager.
+/// </summary>
+public class LittleKrishnaManager : MBSingleton<LittleKrishnaManager>
+{
+	public enum Character
+	{
+		KRISHNA = (int)CharacterData.eCharacter.KRISHNA,
+		KRISHNA_WARRIOR = (int)CharacterData.eCharacter.KRISHNA_WARRIOR,
+		KRISHNA_MIGHTY = (int)CharacterData.eCharacter.KRISHNA_MIGHTY,
+		KRISHNA_SUPREME = (int)CharacterData.eCharacter.KRISHNA_SUPREME,
+		RADHA = (int)CharacterData.eCharacter.RADHA,
+		/// <summary>The older name of the warrior, the same character as KRISHNA_WARRIOR.</summary>
+		WARRIOR_KRISHNA = KRISHNA_WARRIOR
+	}
+
+	/// <summary>Revives bought with tokens since the game started.</summary>
+	public static int Revive_Count;
+
+	/// <summary>The real-money coin pack that BuyCoinPack1 buys, and its coins.</summary>
+	public string coinPackProductId = "coin_pack_1";
+	public int coinPackCoins = 10000;
+
+	/// <summary>The selected character, as CharacterManager keeps it.</summary>
+	public Character currentcharacter
+	{
+		get { return ToCharacter(CharacterManager.instance.CurrentSelChar); }
+	}
+
+	public static CharacterType ToCharacterType(Character character)
+	{
+		return (CharacterType)(int)character;
+	}
+
+	public static Character ToCharacter(CharacterType type)
+	{
+		return (Character)(int)type;
+	}
+
+	/// <summary>
+	/// Makes the character the one to play when it is unlocked; a locked one stays unselected.
+	/// </summary>
+	public void SetCharacter(Character character)
+	{
+		CharacterType type = ToCharacterType(character);
+		if (CharacterManager.instance.IsCharacterUnlocked(type))
+			CharacterManager.instance.CurrentSelChar = type;
+	}
+
+	public void BuyCoinPack1()
+	{
+		GUIManager.instance.ShowIAPPopup(false);
+		if (Application.internetReachability == NetworkReachability.NotReachable)
+		{
+			GUIManager.instance.ShowFullyUpgradePopup(true);
+			GUIManager.instance.FullyupgradePopup.GetComponent<FullyUpgradePopUp>().m_desc.text = Globals.GetText("No_Network_Connection");
+			return;
+		}
+		GUIManager.instance.ShowLoadingPanel(true);
+		GUIManager.instance.EnableBlockerPopup(true);
+		IAPManager.OnPurchaseFinished += OnCoinPackPurchaseFinished;
+		IAPManager.Instance.PurchaseIAPItem(coinPackProductId, RGPurchaseType.InAppConsumable, string.Empty);
+	}
+
+	void OnCoinPackPurchaseFinished(string productId, bool paid)
+	{
+		if (productId != coinPackProductId)
+			return;
+		IAPManager.OnPurchaseFinished -= OnCoinPackPurchaseFinished;
+		GUIManager.instance.ShowLoadingPanel(false);
+		GUIManager.instance.EnableBlockerPopup(false);
+		if (paid)
+		{
+			DataManager.instance.adjustTotalCoins(coinPackCoins);
+			Debug.Log("Coin pack bought: +" + coinPackCoins + " coins");
+		}
+	}
+}

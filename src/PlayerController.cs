@@ -1,0 +1,92 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The runner. It stays near the origin while the world moves past it at <see cref="GetForwardSpeed"/>
+/// metres per second; it sits on the "Player" layer with a BoxCollider so pick-ups and
+/// projectiles can detect it.
+/// </summary>
+public class PlayerController : MonoBehaviour
+{
+	public static PlayerController instance;
+
+	/// <summary>The character this runner was built as.</summary>
+	public CharacterType characterType;
+	public float forwardSpeed = 20f;
+	public float flyingSpeed = 25f;
+	public float headStartSpeedFactor = 3f;
+	public float speedBoostFactor = 1.5f;
+	public float laneWidth = 2f;
+	public PlayerAnimation playerAnimation;
+	public GameObject _HoverBoard;
+	public ParticleSystem[] particleEffects = new ParticleSystem[0];
+
+	/// <summary>Raised with true (right) or false (left) when the player strafes during a jetpack flight.</summary>
+	public event Action<bool> FlyStrafe;
+
+	public bool IsHoverboardActive { get; private set; }
+
+	void Awake()
+	{
+		instance = this;
+		gameObject.layer = LayerMask.NameToLayer("Player");
+		if (GetComponent<BoxCollider>() == null)
+			gameObject.AddComponent<BoxCollider>();
+	}
+
+	void Start()
+	{
+		characterType = CharacterManager.instance.CurrentSelChar;
+	}
+
+	void OnDestroy()
+	{
+		// A character change destroys the player; GameManager builds the new character's runner.
+		if (instance != this)
+			return;
+		instance = null;
+		if (characterType != CharacterManager.instance.CurrentSelChar)
+			GameManager.instance.SpawnPlayer();
+	}
+
+	/// <summary>Forward speed in metres per second, with the running power-ups applied.</summary>
+	public float GetForwardSpeed()
+	{
+		PowerUpManager powerUps = PowerUpManager.instance;
+		if (powerUps.activeSpecialPowerUp == SpecialPowerUpTypes.HeadStart || powerUps.activeSpecialPowerUp == SpecialPowerUpTypes.MegaHeadStart)
+			return forwardSpeed * headStartSpeedFactor;
+		if (powerUps.IsPowerUpActive(PowerUpTypes.JetPack))
+			return flyingSpeed;
+		if (powerUps.IsPowerUpActive(PowerUpTypes.SpeedIncrease))
+			return forwardSpeed * speedBoostFactor;
+		return forwardSpeed;
+	}
+
+	public bool IsFlying()
+	{
+		return PowerUpManager.instance.IsPowerUpActive(PowerUpTypes.JetPack);
+	}
+
+	/// <summary>Moves one lane to the right or left (three lanes); in flight it raises FlyStrafe.</summary>
+	public void Strafe(bool right)
+	{
+		Vector3 position = transform.position;
+		position.x = Mathf.Clamp(position.x + (right ? laneWidth : -laneWidth), -laneWidth, laneWidth);
+		transform.position = position;
+		if (IsFlying() && FlyStrafe != null)
+			FlyStrafe(right);
+	}
+
+	public void ActivateHoverBoard(bool active)
+	{
+		IsHoverboardActive = active;
+		_HoverBoard.SetActive(active);
+	}
+
+	/// <summary>Stops the runner's effects (trails, boosts) when leaving a run.</summary>
+	public void ResetParticles()
+	{
+		for (int i = 0; i < particleEffects.Length; i++)
+			particleEffects[i].Stop();
+	}
+}

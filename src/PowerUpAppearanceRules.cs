@@ -1,0 +1,4 @@
+/// <summary>Placement rules of a power-up pick-up.</summary>
+public class PowerUpAppearanceRules : AppearanceRules
+{
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Facebook SDK's Facebook.MiniJSON.Json: the same converter as MiniJSON.Json.
+namespace Facebook.MiniJSON
+{
+	public static class Json
+	{
+		public static object Deserialize(string json)
+		{
+			return global::MiniJSON.JsonBridge.Deserialize(json);
+		}
+
+		public static string Serialize(object obj)
+		{
+			return global::MiniJSON.JsonBridge.Serialize(obj);
+		}
+	}
+}

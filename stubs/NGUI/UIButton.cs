@@ -1,0 +1,27 @@
+// Stand-in for NGUI's UIButton: the sprite it shows when idle and whether it takes taps.
+using UnityEngine;
+
+public class UIButton : MonoBehaviour
+{
+	string mNormalSprite;
+	bool mIsEnabled = true;
+
+	/// <summary>Setting it also shows it on the button's own UISprite, as NGUI does in the normal state.</summary>
+	public string normalSprite
+	{
+		get { return mNormalSprite; }
+		set
+		{
+			mNormalSprite = value;
+			UISprite sprite = GetComponent<UISprite>();
+			if (sprite != null && mIsEnabled)
+				sprite.spriteName = value;
+		}
+	}
+
+	public bool isEnabled
+	{
+		get { return enabled && mIsEnabled; }
+		set { mIsEnabled = value; }
+	}
+}

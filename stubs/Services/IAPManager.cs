@@ -1,0 +1,87 @@
+// Stand-in for the store billing (IAPManager and Fortumo's mp.demo.FortumoBilling): every purchase is answered unpaid.
+using System;
+using System.Collections.Generic;
+using RGPlugins;
+using RGPlugins.Billing;
+using UnityEngine;
+
+/// <summary>
+/// The in-app billing. It answers every purchase at once through OnPurchaseFinished, unpaid;
+/// only a test that sets AnswerPaid gets paid answers.
+/// </summary>
+public class IAPManager
+{
+	static IAPManager mInstance;
+
+	public static IAPManager Instance
+	{
+		get
+		{
+			if (mInstance == null)
+				mInstance = new IAPManager();
+			return mInstance;
+		}
+	}
+
+	public static IAPManager instance
+	{
+		get { return Instance; }
+	}
+
+	/// <summary>Raised with (productId, paid) when a purchase ends, and for each restored product with paid true.</summary>
+	public static event Action<string, bool> OnPurchaseFinished;
+
+	/// <summary>For tests only: when true, purchases are answered paid.</summary>
+	public static bool AnswerPaid = false;
+
+	static HashSet<string> ownedProducts = new HashSet<string>();
+
+	public void PurchaseIAPItem(string productId, RGPurchaseType type, string payload = "")
+	{
+		bool paid = AnswerPaid;
+		Debug.Log("IAP: purchase " + productId + " answered " + (paid ? "paid" : "unpaid"));
+		if (paid && type == RGPurchaseType.InAppNonConsumable)
+			ownedProducts.Add(productId);
+		if (OnPurchaseFinished != null)
+			OnPurchaseFinished(productId, paid);
+	}
+
+	/// <summary>Restores the non-consumables bought paid in this session; the others stay unowned.</summary>
+	public void RestorePurchases(string[] productIds)
+	{
+		foreach (string productId in productIds)
+		{
+			bool owned = ownedProducts.Contains(productId);
+			Debug.Log("IAP: restore " + productId + (owned ? " restored" : " not owned"));
+			if (owned && OnPurchaseFinished != null)
+				OnPurchaseFinished(productId, true);
+		}
+	}
+
+	/// <summary>The store's price text from settings.json ("price_&lt;productId&gt;"), else "-".</summary>
+	public string GetIAPPrice(string productId)
+	{
+		string price = PluginsManager.GetVariableValue("price_" + productId);
+		return price == string.Empty ? "-" : price;
+	}
+
+	/// <summary>For tests: forget owned products, listeners and AnswerPaid.</summary>
+	public static void Reset()
+	{
+		ownedProducts.Clear();
+		OnPurchaseFinished = null;
+		AnswerPaid = false;
+	}
+}
+
+namespace mp.demo
+{
+	/// <summary>Carrier billing; every payment request is answered unpaid.</summary>
+	public class FortumoBilling : MonoBehaviour
+	{
+		public void MakePaymentRequest()
+		{
+			Debug.Log("Fortumo: payment request answered unpaid");
+		}
+	}
+}
