@@ -53,6 +53,7 @@ namespace Host
 			("EnvironmentAudio", "EnvironmentAudioController", null, null),
 			("DelayedAnimator", "EnableAnimatorWithDelay", null, null),
 			("MovingObstacle", "MovingObstacleTrigger", null, null),
+			("Letter", "DailyChallengeLetter", null, null),
 		};
 
 		readonly Dictionary<Type, Component> singletons = new Dictionary<Type, Component>();
@@ -103,6 +104,8 @@ namespace Host
 			{
 				var t = Find(w.type);
 				var go = Child(World, w.name);
+				// Each stands ahead of the runner, where the world brings it on.
+				go.transform.position = new Vector3(0f, 0f, 10f);
 				go.AddComponent<MeshRenderer>();
 				go.AddComponent<Animator>();
 				go.AddComponent<AudioSource>();
@@ -129,16 +132,28 @@ namespace Host
 				if (widget != null)
 					widget.transform.SetParent(gui.hudPanel.transform);
 			}
+			gui.Feedback_Conf_Text.transform.SetParent(gui.feedbackConfirmationPopup.transform);
+			foreach (var label in new[] { gui.endGameScore, gui.endGameCoins, gui.endGameTokens })
+				label.transform.SetParent(gui.endGamePanel.transform);
+			// The right panel's count labels stand on their buttons.
+			var right = gui.hudPanel.GetComponentInChildren<InGameRightPanel>(true);
+			right.shieldcount.transform.SetParent(right.shieldbtn.transform);
+			right.magnetcount.transform.SetParent(right.magnetbtn.transform);
+			right.speedboostcount.transform.SetParent(right.speedboostbtn.transform);
+			right.doublecoincount.transform.SetParent(right.doublecoinbtn.transform);
+			right.hoverBoardCount.transform.SetParent(right.hoverBoardButton.transform);
 			FillPlayerDummies();
 			FillArt();
+			FillIAPItems();
 
-			// The scene holds its panels active, so each wakes at load: managers first, the store's
-			// panel before the screens that read it; then they are hidden and GUIManager opens the first screen.
-			var panels = Panels().OrderBy(p => p.GetComponent<EndGamePanel>() != null).ThenBy(p => p.GetComponent<StorePanel>() == null).ToList();
+			// The scene holds its panels active, so each wakes at load, managers first and the store's
+			// panel before the screens that read it; the end screen is held inactive until a run ends.
+			// Then they are hidden and GUIManager opens the first screen.
+			var panels = Panels().OrderBy(p => p.GetComponent<StorePanel>() == null).ToList();
 			foreach (var panel in panels)
 				panel.SetActive(false);
 			Root.SetActive(true);
-			foreach (var panel in panels)
+			foreach (var panel in panels.Where(p => p.GetComponent<EndGamePanel>() == null))
 				panel.SetActive(true);
 			foreach (var panel in panels)
 				panel.SetActive(false);
@@ -167,8 +182,8 @@ namespace Host
 		/// <summary>
 		/// Gives each inspector field of type GameObject or Component that was left unwired a child
 		/// object of its own, the way an editor-built scene gives it one: a GameObject field gets the
-		/// component whose class bears the field's name, a Component field its own type; a field whose
-		/// type is a manager points at that manager.
+		/// component whose class bears the field's name, a Component field its own type (so do the
+		/// Component fields of a serializable class); a field whose type is a manager points at that manager.
 		/// </summary>
 		void Wire(Component owner, int depth)
 		{
@@ -178,7 +193,10 @@ namespace Host
 					continue;
 				if (f.GetValue(owner) == null && Serialized(f.FieldType) != null)
 				{
-					f.SetValue(owner, Serialized(f.FieldType));
+					var value = Serialized(f.FieldType);
+					foreach (var g in value.GetType().GetFields().Where(g => typeof(Component).IsAssignableFrom(g.FieldType)))
+						g.SetValue(value, Child(owner.gameObject, f.Name + "." + g.Name).AddComponent(g.FieldType));
+					f.SetValue(owner, value);
 					continue;
 				}
 				Component existing;
@@ -224,8 +242,11 @@ namespace Host
 			("storeClothsPanel", "StoreViewCustomCharacter"),
 			("storeClothsPanel", "CharacterCustomization"),
 			("mainMenuPanel", "FreeCoinsMenuManager"),
+			("mainMenuPanel", "HUDPanel"),
+			("hoverBoardButton", "BoxCollider"),
 			("DailyChallengePanelObj", "DailyChallengeReward"),
 			("missionCompletedPanel", "MissionCompletePanel"),
+			("missionsPanel", "MissionCompletePanel"),
 			("loadingPanel", "Animation"),
 			("profileObject", "LeaderBoardProfile"),
 		};
@@ -241,6 +262,8 @@ namespace Host
 			("hudPanel", "LapPercentage"),
 			("mainMenuPanel", "DailyRewardSubPanel"),
 			("mainMenuPanel", "FBTopRunPanel"),
+			("settingsPanel", "MusicSwitch"),
+			("settingsPanel", "SFXSwitch"),
 		};
 
 		/// <summary>Panels and managers hold a static instance of their own type: there is one of each.</summary>
@@ -271,7 +294,7 @@ namespace Host
 				return "";
 			if (t.IsArray)
 				return Array.CreateInstance(t.GetElementType(), 0);
-			if (t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(UnityEngine.Object).IsAssignableFrom(t)
+			if (t.IsClass && !t.IsAbstract && (t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(UnityEngine.Object).IsAssignableFrom(t)
 				&& t.GetConstructor(Type.EmptyTypes) != null && !typeof(Delegate).IsAssignableFrom(t))
 				return Activator.CreateInstance(t);
 			return null;
@@ -301,6 +324,22 @@ namespace Host
 			Child(label, "Icon").AddComponent<UISprite>();
 		}
 
+		/// <summary>The coins tab's ten IAP slots in StorePanel's order, each with an offer ribbon and three quantity labels.</summary>
+		void FillIAPItems()
+		{
+			var store = GuiRoot.GetComponentInChildren<StorePanel>(true);
+			var tab = ((GUIManager)Single(typeof(GUIManager))).storeFreeCoinsPanel;
+			store.IAPItems = new[] { "STARTER_PACK", "REMOVE_ADS", "CHEST_OF_GEMS", "HEAP_OF_GEMS", "BUNCH_OF_GEMS", "FREE_GEMS",
+				"CHEST_OF_COINS", "PILE_OF_COINS", "STACK_OF_COINS", "FB_REWARD" }.Select(name => new StorePanel.StoreIAPItem
+			{
+				name = name,
+				offerLabel = Child(tab, name + " Offer").AddComponent<UILabel>(),
+				offerImage = Child(tab, name + " Ribbon").AddComponent<UISprite>(),
+				additionalLabels = new UILabel[0],
+				quantityLabels = Enumerable.Range(1, 3).Select(i => Child(tab, name + " Quantity" + i).AddComponent<UILabel>()).ToArray(),
+			}).ToArray();
+		}
+
 		void FillPlayerDummies()
 		{
 			var panel = GuiRoot.GetComponentsInChildren<EndGamePanel>(true).FirstOrDefault();
@@ -316,12 +355,24 @@ namespace Host
 			panel.playerDummies = dummies.ToArray();
 		}
 
-		/// <summary>Missing art is a blank placeholder; the world's curves are the scene's settings.</summary>
+		/// <summary>Missing art is a blank placeholder; the world's curves and the enemy's hit particles are the scene's settings.</summary>
 		void FillArt()
 		{
+			var vfx = (EnemyVFXManager)Single(typeof(EnemyVFXManager));
+			vfx.particleSystems = new[] { vfx.hitEffect.AddComponent<ParticleSystem>() };
 			var tokens = ((GameManager)Single(typeof(GameManager))).characterTokenTextures;
 			for (int i = 0; i < tokens.Length; i++)
 				tokens[i] = tokens[i] ?? new Texture2D(64, 64);
+			var end = GuiRoot.GetComponentInChildren<EndGamePanel>(true);
+			end.leaderboardGrid.AddComponent<UIGrid>();
+			foreach (var part in new[] { "friendName", "friendScore", "friendRank" })
+				Child(end.Friends_gameObject, part).AddComponent<UILabel>();
+			Child(end.Friends_gameObject, "friendPicture").AddComponent<UITexture>();
+			Child(end.Friends_gameObject, "friendHighlight").AddComponent<UISprite>();
+			var row = GuiRoot.GetComponentInChildren<LeaderBoardProfile>(true);
+			row.baseColorStlyes = new[] { new Color(1f, 0.8f, 0f, 1f), new Color(0.75f, 0.75f, 0.75f, 1f), new Color(0.8f, 0.5f, 0.2f, 1f), Color.white };
+			row.medalSpriteName = new[] { "medal_gold", "medal_silver", "medal_bronze" };
+			row.highlightedSpriteNames = new[] { "highlight_1", "highlight_2", "highlight_3", "highlight" };
 			var curves = World.GetComponentInChildren<CurvatureController>(true);
 			curves.staticCurve = false;
 			for (var type = (CurveTypes)0; Enum.IsDefined(typeof(CurveTypes), type); type++)
@@ -353,7 +404,7 @@ namespace Host
 
 		/// <summary>
 		/// Taps a button of the given ClickType or StoreEventType: an active one first, else one set to it.
-		/// Returns false when the type is unknown.
+		/// Any other name taps the active object of that name. Returns false when nothing matches.
 		/// </summary>
 		public bool Click(string type)
 		{
@@ -376,21 +427,26 @@ namespace Host
 				{
 					button = Child(GuiRoot, type).AddComponent<StoreEventListener>();
 					((StoreEventListener)button).clickType = storeEvent;
+					// Past the depth limit, only its serializable texts are filled.
+					Wire(button, 4);
 				}
 			}
 			else
+				button = EngineLoop.AllObjects.Where(g => g.name == type && g.activeInHierarchy).Select(g => g.GetComponent<MonoBehaviour>()).FirstOrDefault(b => b != null);
+			if (button == null)
 				return false;
 			button.SendMessage("OnClick");
 			Frames(1);
 			return true;
 		}
 
-		/// <summary>The player's collider enters the named object's trigger.</summary>
+		/// <summary>The named object reaches the runner (out of the pool if it went back) and the player's collider enters its trigger.</summary>
 		public bool Touch(string name)
 		{
 			var target = World.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
 			if (target == null)
 				return false;
+			target.transform.position = Player.transform.position + Vector3.forward;
 			target.SetActive(true);
 			target.SendMessage("OnTriggerEnter", Player.GetComponent<Collider>());
 			Frames(1);

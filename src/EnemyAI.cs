@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The enemy that flies ahead of the runner and throws projectiles back at it. It sits on the
-/// "AI" layer, distanceAhead metres in front of the player; deflected projectiles hurt it.
+/// "AI" layer, distanceAhead metres in front of the player; deflected projectiles hurt it and show
+/// its hit effect (EnemyVFXManager beside it).
 /// </summary>
 public class EnemyAI : MonoBehaviour
 {
@@ -19,6 +20,7 @@ public class EnemyAI : MonoBehaviour
 	public void TakeDamage()
 	{
 		hitCount++;
+		GetComponent<EnemyVFXManager>().PlayHitEffect(true);
 		Debug.Log(enemyType + " takes damage, hits: " + hitCount);
 	}
 }

@@ -73,10 +73,15 @@ public class GUIManager : MonoBehaviour
 	public GameObject loadingPanel;
 	public GameObject leaderboardLoading;
 	public GameObject blockerPopup;
+	public GameObject freePowerUpPopup;
 
 	[Header("In game")]
 	public UILabel inGameScore;
 	public UILabel inGameDistance;
+	/// <summary>The end screen's figures of the run: score, coins and tokens picked up.</summary>
+	public UILabel endGameScore;
+	public UILabel endGameCoins;
+	public UILabel endGameTokens;
 	public Fix3dTextCS missionNotificationText;
 	public GameObject inGameRightPanel_MegaHeadStart;
 	public GameObject inGameRightPanel_HeadStart;
@@ -140,7 +145,7 @@ public class GUIManager : MonoBehaviour
 			FullyupgradePopup, MainMenuPopUp, RateusPanel, revivePopup, quitPopup, buyMoreCoinsPopup,
 			buyMoreCurrencyPopup, facebookPopUp, faceBookRewardsPopup, shareErrorPopup, badgeShareErrorPopup,
 			feedbackTextPopup, feedbackConfirmationPopup, IAPPopup, customizationPopup, mysteryBoxTimerPopup,
-			mysteryBoxRewardPanel, loadingPanel, leaderboardLoading, blockerPopup
+			mysteryBoxRewardPanel, loadingPanel, leaderboardLoading, blockerPopup, freePowerUpPopup
 		};
 		for (int i = 0; i < hidden.Length; i++)
 		{
@@ -228,7 +233,26 @@ public class GUIManager : MonoBehaviour
 		}
 
 		hudPanel.SetActive(state == GUIState.InGame || state == GUIState.Pause);
+		if (state == GUIState.EndGame)
+		{
+			ShowRunResults();
+		}
 		newPanel.SetActive(true);
+	}
+
+	/// <summary>
+	/// Fills the end screen: this run's score, coins and tokens, the high score and the balances
+	/// that EndGamePanel's CoinUpdate and TokenUpdate count on from.
+	/// </summary>
+	void ShowRunResults()
+	{
+		EndGamePanel panel = endGamePanel.GetComponent<EndGamePanel>();
+		endGameScore.text = DataManager.instance.getScore().ToString();
+		endGameCoins.text = DataManager.instance.levelCoins.ToString();
+		endGameTokens.text = DataManager.instance.levelPremiumCoins.ToString();
+		panel.Player_HighScore.text = DataManager.instance.getHighScore().ToString();
+		panel.CurrentCoins.text = DataManager.instance.GetTotalCoins().ToString();
+		panel.CurrentPremiumCoins.text = DataManager.instance.GetReviveCount().ToString();
 	}
 
 	public void activateObject(GameObject target, bool active)
@@ -624,6 +648,14 @@ public class GUIManager : MonoBehaviour
 		{
 			pausePanel.SetActive(false);
 		}
+	}
+
+	/// <summary>
+	/// The free power-up offer at a run's start; FreePowerUpPopUp's buttons answer it.
+	/// </summary>
+	public void ShowFreePowerUpPopup()
+	{
+		OpenPopup(freePowerUpPopup);
 	}
 
 	/// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Facebook.Unity;
 using RGPlugins;
+using RGPlugins.AdMediation;
 using RGPlugins.Pricing;
 using UnityEngine;
 
@@ -71,6 +72,8 @@ public class GameManager : MonoBehaviour
 	public int Coin_multiplier_count = 5;
 	public int Retry_count = 5;
 	public int Free_Tokens_Store_count = 5;
+	/// <summary>Free power-up videos offered at a run's start; none unless set.</summary>
+	public int Free_PowerUp_count;
 	/// <summary>Coins granted by the main menu's free-coins video.</summary>
 	public int freeCoins = 250;
 	/// <summary>Tokens granted by the store's free-tokens video.</summary>
@@ -89,8 +92,11 @@ public class GameManager : MonoBehaviour
 	public PricingTool virtualItems;
 	public Language fontLanguage = Language.EN;
 	public bool killInitiated;
-	/// <summary>Whether the last feedback was sent.</summary>
-	public bool responseStatus;
+	/// <summary>Whether the feedback is sent: the device is online.</summary>
+	public bool responseStatus
+	{
+		get { return Application.internetReachability != NetworkReachability.NotReachable; }
+	}
 
 	private bool countdownRunning;
 	private float countdownTimeLeft;
@@ -171,8 +177,15 @@ public class GameManager : MonoBehaviour
 		gameActive = true;
 		shouldPlayerRun = true;
 		DataManager.instance.ResetRunData();
+		enemy.GetComponent<EnemyVFXManager>().ResetParticles();
 		GUIManager.instance.showGUI(GUIState.InGame);
-		GUIManager.instance.ShowStartupPowerUp();
+		if (Free_PowerUp_count > 0 && AdMediationManager.IsVideoAdAvailable(AdMonetizationVariables.BOOST))
+		{
+			pauseGame(true, true, false);
+			GUIManager.instance.ShowFreePowerUpPopup();
+		}
+		else
+			GUIManager.instance.ShowStartupPowerUp();
 		InGameRightPanel rightPanel = FindObjectOfType<InGameRightPanel>();
 		if (rightPanel != null)
 			rightPanel.enablePowerUps();
@@ -374,6 +387,8 @@ public class GameManager : MonoBehaviour
 		// A revive bought in the store comes back from there: the HUD shows again.
 		GUIManager.instance.showGUI(GUIState.InGame);
 		pauseGame(false, true, false);
+		// The enemy comes back with its revive effect after its delay.
+		enemy.GetComponent<EnemyVFXManager>().PlayReviveEffect();
 		Debug.Log(fromVideo ? "Revived by video" : "Revived with " + ReviveNeedCount + " tokens");
 	}
 
@@ -451,6 +466,7 @@ public class GameManager : MonoBehaviour
 			EndGamePanel.FreeCoinCount++;
 			DataManager.instance.adjustTotalCoins(DataManager.instance.levelCoins);
 			DataManager.instance.levelCoins *= 2;
+			GUIManager.instance.endGameCoins.text = DataManager.instance.levelCoins.ToString();
 			EndGamePanel.instance.CoinUpdate();
 		}
 		else if (placement == AdMonetizationVariables.RETRY)
@@ -460,6 +476,7 @@ public class GameManager : MonoBehaviour
 		}
 		else if (placement == AdMonetizationVariables.BOOST)
 		{
+			Free_PowerUp_count--;
 			if (GUIManager.PopupObject != null)
 				GUIManager.PopupObject.SetActive(false);
 			GUIManager.ispopupOn = false;
@@ -535,6 +552,12 @@ public class GameManager : MonoBehaviour
 		Dictionary<string, object> profile = (Dictionary<string, object>)Facebook.MiniJSON.Json.Deserialize(result.RawResult);
 		m_username = profile["name"].ToString();
 		Debug.Log("Facebook user " + m_username + " (" + m_userID + ")");
+		// Signed in from the results screen: its friends board needs the friends' scores.
+		if (_FBLoginSource == eFacebookLoginSource.END_SCREEN)
+		{
+			_FBLoginSource = eFacebookLoginSource.NONE;
+			StartCoroutine(LeaderBoardManager.instance.GetFacebookFriendsData());
+		}
 	}
 
 	void OnFacebookLogout()

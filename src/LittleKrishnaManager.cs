@@ -23,9 +23,8 @@ public class LittleKrishnaManager : MBSingleton<LittleKrishnaManager>
 	/// <summary>Revives bought with tokens since the game started.</summary>
 	public static int Revive_Count;
 
-	/// <summary>The real-money coin pack that BuyCoinPack1 buys, and its coins.</summary>
+	/// <summary>The real-money coin pack that BuyCoinPack1 buys; StoreData hands its answer to the store's ConsumeProduct.</summary>
 	public string coinPackProductId = "coin_pack_1";
-	public int coinPackCoins = 10000;
 
 	/// <summary>The selected character, as CharacterManager keeps it.</summary>
 	public Character currentcharacter
@@ -64,21 +63,6 @@ public class LittleKrishnaManager : MBSingleton<LittleKrishnaManager>
 		}
 		GUIManager.instance.ShowLoadingPanel(true);
 		GUIManager.instance.EnableBlockerPopup(true);
-		IAPManager.OnPurchaseFinished += OnCoinPackPurchaseFinished;
 		IAPManager.Instance.PurchaseIAPItem(coinPackProductId, RGPurchaseType.InAppConsumable, string.Empty);
-	}
-
-	void OnCoinPackPurchaseFinished(string productId, bool paid)
-	{
-		if (productId != coinPackProductId)
-			return;
-		IAPManager.OnPurchaseFinished -= OnCoinPackPurchaseFinished;
-		GUIManager.instance.ShowLoadingPanel(false);
-		GUIManager.instance.EnableBlockerPopup(false);
-		if (paid)
-		{
-			DataManager.instance.adjustTotalCoins(coinPackCoins);
-			Debug.Log("Coin pack bought: +" + coinPackCoins + " coins");
-		}
 	}
 }

@@ -18,6 +18,7 @@ public class StoreData : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
+		IAPManager.OnPurchaseFinished += OnPurchaseFinished;
 		if (powerUpData == null || powerUpData.Length == 0)
 		{
 			powerUpData = new StorePowerUpData[]
@@ -62,6 +63,11 @@ public class StoreData : MonoBehaviour
 
 	void Start()
 	{
+		// Unwired, the coin label is the store panel's own, the one StorePanel.CoinUpdate counts up from.
+		if (currentCoins.transform.parent == transform)
+		{
+			currentCoins = StorePanel.instance.CurrentCoins;
+		}
 		for (int i = 0; i < powerUpDisplay.Length; i++)
 		{
 			if (powerUpDisplay[i].Status.transform.parent == transform)
@@ -70,17 +76,45 @@ public class StoreData : MonoBehaviour
 			}
 		}
 		UpdateDate();
+		StorePanel.instance.InitializeIAPItems();
 	}
 
-	/// <summary>Writes the coins and every single-use item's count on the store's labels.</summary>
+	/// <summary>Writes the coins, the tokens and every single-use item's count on the store's labels.</summary>
 	public void UpdateDate()
 	{
 		DataManager data = DataManager.instance;
 		currentCoins.text = data.GetTotalCoins().ToString();
+		StorePanel.instance.CurrentPremiumCoins.text = data.GetReviveCount().ToString();
 		powerUpDisplay[0].Status.text = data.GetHeadStartCount().ToString();
 		powerUpDisplay[1].Status.text = data.GetMegaHeadStartCount().ToString();
 		powerUpDisplay[2].Status.text = data.GetReviveCount().ToString();
 		powerUpDisplay[3].Status.text = data.GetHoverBoardCount().ToString();
 		powerUpDisplay[4].Status.text = data.GetScoreBoosterCount().ToString();
+	}
+
+	/// <summary>
+	/// Hands a store purchase's answer (product id by its last part) on to the store's grant; paid or not,
+	/// the loading panel and the blocker close. Other products are left to their own buyers.
+	/// </summary>
+	void OnPurchaseFinished(string productId, bool paid)
+	{
+		StoreEventListener grants = StorePanel.instance.CurrencyPouch;
+		StoreEventListener.IAPHandler grant;
+		switch (productId.Substring(productId.LastIndexOf('.') + 1))
+		{
+			case "pack1": grant = grants.OnBuyPouchOfCurrency; break;
+			case "pack2": grant = grants.OnBuyPotOfCurrency; break;
+			case "pack3": grant = grants.OnBuyBarrelOfCurrency; break;
+			case "starterpack": grant = grants.OnBuyStarterpack; break;
+			case "noads": grant = grants.OnAdRemoval; break;
+			case "coin_pack_1": grant = grants.ConsumeProduct; break;
+			default: return;
+		}
+		GUIManager.instance.ShowLoadingPanel(false);
+		GUIManager.instance.EnableBlockerPopup(false);
+		if (paid)
+		{
+			grant();
+		}
 	}
 }
