@@ -89,8 +89,7 @@ public class CharacterSelectionPanel : MBSingleton<CharacterSelectionPanel>
 		{
 			if (Application.internetReachability == NetworkReachability.NotReachable)
 			{
-				GUIManager.instance.ShowFullyUpgradePopup(true);
-				GUIManager.instance.FullyupgradePopup.GetComponent<FullyUpgradePopUp>().m_desc.text = Globals.GetText("No_Network_Connection");
+				GUIManager.instance.ShowErrorPopUp();
 				return;
 			}
 			GUIManager.instance.ShowLoadingPanel(true);

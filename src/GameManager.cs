@@ -120,6 +120,7 @@ public class GameManager : MonoBehaviour
 	{
 		instance = this;
 		virtualItems = PluginsManager.GetVirtualItems();
+		int.TryParse(PluginsManager.GetVariableValue("FreePowerUpCount"), out Free_PowerUp_count);
 		FacebookSDKManager.OnLoginSucceded += OnFacebookLogin;
 		FacebookSDKManager.OnLogout += OnFacebookLogout;
 	}

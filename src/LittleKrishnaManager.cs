@@ -57,8 +57,7 @@ public class LittleKrishnaManager : MBSingleton<LittleKrishnaManager>
 		GUIManager.instance.ShowIAPPopup(false);
 		if (Application.internetReachability == NetworkReachability.NotReachable)
 		{
-			GUIManager.instance.ShowFullyUpgradePopup(true);
-			GUIManager.instance.FullyupgradePopup.GetComponent<FullyUpgradePopUp>().m_desc.text = Globals.GetText("No_Network_Connection");
+			GUIManager.instance.ShowErrorPopUp();
 			return;
 		}
 		GUIManager.instance.ShowLoadingPanel(true);

@@ -28,47 +28,30 @@ public class IAPManager
 		get { return Instance; }
 	}
 
-	/// <summary>Raised with (productId, paid) when a purchase ends, and for each restored product with paid true.</summary>
+	/// <summary>Raised with (productId, paid) when a purchase ends.</summary>
 	public static event Action<string, bool> OnPurchaseFinished;
 
 	/// <summary>For tests only: when true, purchases are answered paid.</summary>
 	public static bool AnswerPaid = false;
 
-	static HashSet<string> ownedProducts = new HashSet<string>();
-
 	public void PurchaseIAPItem(string productId, RGPurchaseType type, string payload = "")
 	{
 		bool paid = AnswerPaid;
 		Debug.Log("IAP: purchase " + productId + " answered " + (paid ? "paid" : "unpaid"));
-		if (paid && type == RGPurchaseType.InAppNonConsumable)
-			ownedProducts.Add(productId);
 		if (OnPurchaseFinished != null)
 			OnPurchaseFinished(productId, paid);
 	}
 
-	/// <summary>Restores the non-consumables bought paid in this session; the others stay unowned.</summary>
-	public void RestorePurchases(string[] productIds)
-	{
-		foreach (string productId in productIds)
-		{
-			bool owned = ownedProducts.Contains(productId);
-			Debug.Log("IAP: restore " + productId + (owned ? " restored" : " not owned"));
-			if (owned && OnPurchaseFinished != null)
-				OnPurchaseFinished(productId, true);
-		}
-	}
-
-	/// <summary>The store's price text from settings.json ("price_&lt;productId&gt;"), else "-".</summary>
+	/// <summary>The store's price text from settings.json ("price_" and the product id's last part), else "-".</summary>
 	public string GetIAPPrice(string productId)
 	{
-		string price = PluginsManager.GetVariableValue("price_" + productId);
+		string price = PluginsManager.GetVariableValue("price_" + productId.Substring(productId.LastIndexOf('.') + 1));
 		return price == string.Empty ? "-" : price;
 	}
 
-	/// <summary>For tests: forget owned products, listeners and AnswerPaid.</summary>
+	/// <summary>For tests: forget listeners and AnswerPaid.</summary>
 	public static void Reset()
 	{
-		ownedProducts.Clear();
 		OnPurchaseFinished = null;
 		AnswerPaid = false;
 	}
