@@ -211,7 +211,7 @@ namespace Host
 				{
 					var go = Child(owner.gameObject, f.Name);
 					var t = ComponentNamed(f.Name);
-					if (t != null && Single(t) == null)
+					if (t != null && Single(t) == null && (owner is GUIManager || !Screens.Contains(t)))
 						Wire(Register(go.AddComponent(t)), depth + 1);
 					foreach (var extra in Extras.Where(e => e.field == f.Name))
 						Wire(Register(go.AddComponent(Find(extra.type))), depth + 1);
@@ -260,7 +260,7 @@ namespace Host
 		{
 			("hudPanel", "InGameRightPanel"),
 			("hudPanel", "LapPercentage"),
-			("mainMenuPanel", "DailyRewardSubPanel"),
+			("mainMenuPanel", "DailyRewardPanel"),
 			("mainMenuPanel", "FBTopRunPanel"),
 			("settingsPanel", "MusicSwitch"),
 			("settingsPanel", "SFXSwitch"),
@@ -299,6 +299,9 @@ namespace Host
 				return Activator.CreateInstance(t);
 			return null;
 		}
+
+		/// <summary>The screens' components: only GUIManager's field of that name gets one (a card's MysteryBox art stays bare).</summary>
+		static readonly HashSet<Type> Screens = new HashSet<Type>(InspectorFields(typeof(GUIManager)).Select(f => ComponentNamed(f.Name)).Where(t => t != null));
 
 		static Type ComponentNamed(string field)
 		{

@@ -47,11 +47,12 @@ public class CharacterSelectionPanel : MBSingleton<CharacterSelectionPanel>
 	}
 
 	/// <summary>
-	/// Shows the character; it does not select it.
+	/// Shows the character and makes it the store's highlighted one; it does not select it.
 	/// </summary>
 	public void SetCharacter(LittleKrishnaManager.Character character)
 	{
 		m_CurrentCharIndex = (int)character - 1;
+		DataManager.instance.SetHighLightedCharacter((int)character);
 		for (int i = 0; i < characterModels.Length; i++)
 			characterModels[i].SetActive(i == m_CurrentCharIndex);
 		purchaseButton.clickType = purchaseClickTypes[m_CurrentCharIndex];
