@@ -22,6 +22,7 @@ public class DailyRewardPanel : MonoBehaviour
 	public DailyRewardSubPanel day5;
 
 	DailyRewardSubPanel[] days;
+	bool boxShown;
 
 	void Awake()
 	{
@@ -55,8 +56,24 @@ public class DailyRewardPanel : MonoBehaviour
 			MysteryBox.m_transitionfrom = GUIState.MainMenu;
 			MysteryBox.m_ChestSource = MysteryBox.eChestSource.FREE_BOX;
 			GUIManager.instance.ShowMysteryBoxPanel();
+			boxShown = true;
 		}
 		ShowStatus();
+	}
+
+	/// <summary>A day's box still closed when the menu hides is put back, to be claimed at the next menu.</summary>
+	void OnDisable()
+	{
+		if (boxShown && GUIManager.instance.mysteryBoxObj.activeSelf)
+		{
+			GUIManager.instance.mysteryBoxObj.SetActive(false);
+			if (MysteryBox.instance.closedBox.activeSelf)
+			{
+				PlayerPrefs.SetInt(KEY_DAY, PlayerPrefs.GetInt(KEY_DAY) - 1);
+				PlayerPrefs.DeleteKey(KEY_DATE);
+			}
+		}
+		boxShown = false;
 	}
 
 	/// <summary>Days up to the last one claimed show their tick, the rest are locked.</summary>

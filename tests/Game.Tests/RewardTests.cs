@@ -38,7 +38,7 @@ namespace Game.Tests
 			Assert.Equal(before + Named(MysteryBox.instance.rewardLabel), Held());
 			Assert.Contains("rewardLabel: " + MysteryBox.instance.rewardLabel.text, scene.Show());
 			scene.Click("CloseMysteryBoxReward");
-			Assert.False(Gui.mysteryBoxObj.activeSelf);
+			Assert.Equal(GUIState.MainMenu, Gui.guiState);
 			Assert.True(Gui.mainMenuPanel.activeSelf);
 		}
 
