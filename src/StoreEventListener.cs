@@ -582,10 +582,10 @@ public class StoreEventListener : MonoBehaviour
 
             case StoreEventType.RestorePurchase:
 
-                // The array is built but not passed on, so this case only logs and sends the
-                // analytics event.
+                // The array goes to the billing, which answers each owned product like a purchase.
                 string[] consumableIDs = { "com.ralletec.golmaaljunior.noads"};
                 Debug.LogError("$$$ Restore Purchase Initiated");
+                IAPManager.Instance.RestorePurchases(consumableIDs);
                 RGAnalyticsManager.SendEvent_LittleSingham("Setting", "Restore_Purchase", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
                 break;
         }

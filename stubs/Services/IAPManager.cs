@@ -34,12 +34,28 @@ public class IAPManager
 	/// <summary>For tests only: when true, purchases are answered paid.</summary>
 	public static bool AnswerPaid = false;
 
+	static HashSet<string> ownedProducts = new HashSet<string>();
+
 	public void PurchaseIAPItem(string productId, RGPurchaseType type, string payload = "")
 	{
 		bool paid = AnswerPaid;
 		Debug.Log("IAP: purchase " + productId + " answered " + (paid ? "paid" : "unpaid"));
+		if (paid && type == RGPurchaseType.InAppNonConsumable)
+			ownedProducts.Add(productId);
 		if (OnPurchaseFinished != null)
 			OnPurchaseFinished(productId, paid);
+	}
+
+	/// <summary>Answers each product bought paid before as paid again; the others stay unanswered.</summary>
+	public void RestorePurchases(string[] productIds)
+	{
+		foreach (string productId in productIds)
+		{
+			bool owned = ownedProducts.Contains(productId);
+			Debug.Log("IAP: restore " + productId + (owned ? " restored" : " not owned"));
+			if (owned && OnPurchaseFinished != null)
+				OnPurchaseFinished(productId, true);
+		}
 	}
 
 	/// <summary>The store's price text from settings.json ("price_" and the product id's last part), else "-".</summary>
@@ -49,9 +65,10 @@ public class IAPManager
 		return price == string.Empty ? "-" : price;
 	}
 
-	/// <summary>For tests: forget listeners and AnswerPaid.</summary>
+	/// <summary>For tests: forget owned products, listeners and AnswerPaid.</summary>
 	public static void Reset()
 	{
+		ownedProducts.Clear();
 		OnPurchaseFinished = null;
 		AnswerPaid = false;
 	}

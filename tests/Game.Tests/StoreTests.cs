@@ -100,6 +100,9 @@ namespace Game.Tests
 			Assert.False(Gui.blockerPopup.activeSelf);
 			Assert.False(GUIClickEventReceiver.enableGameBlockerPopup);
 			Assert.Equal(0, Data.GetReviveCount());
+			scene.Click("RestorePurchase");
+			Assert.Contains("not owned", Printed());
+			Assert.Equal(0, Data.getAdRemoval());
 		}
 
 		[Fact]
@@ -117,6 +120,9 @@ namespace Game.Tests
 			Assert.False(Gui.loadingPanel.activeSelf);
 			scene.Click("AdRemoval");
 			Assert.Equal(Globals.GetText("Already_Purchased"), Gui.FullyupgradePopup.GetComponent<FullyUpgradePopUp>().m_desc.text);
+			PlayerPrefs.DeleteKey("AdRemoval");
+			scene.Click("RestorePurchase");
+			Assert.Equal(1, Data.getAdRemoval());
 		}
 
 		[Fact]
