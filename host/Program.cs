@@ -15,8 +15,10 @@ namespace Host
 			var prefs = Environment.GetEnvironmentVariable("GAME_PREFS");
 			var scene = Scene.Build(string.IsNullOrEmpty(prefs) ? "playerprefs.json" : prefs);
 			scene.Frames(2);
+			bool quit = false;
+			Application.quitting += () => quit = true;
 			string line;
-			while ((line = Console.ReadLine()) != null)
+			while (!quit && (line = Console.ReadLine()) != null)
 			{
 				var parts = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
 				if (parts.Length == 0)
@@ -50,13 +52,14 @@ namespace Host
 						break;
 					case "quit":
 						Application.Quit();
-						return 0;
+						break;
 					default:
 						Console.WriteLine("Unknown command: " + parts[0]);
 						break;
 				}
 			}
-			PlayerPrefs.Save();
+			if (!quit)
+				PlayerPrefs.Save();
 			return 0;
 		}
 	}

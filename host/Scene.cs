@@ -142,6 +142,16 @@ namespace Host
 			right.speedboostcount.transform.SetParent(right.speedboostbtn.transform);
 			right.doublecoincount.transform.SetParent(right.doublecoinbtn.transform);
 			right.hoverBoardCount.transform.SetParent(right.hoverBoardButton.transform);
+			foreach (var b in Buttons)
+			{
+				var panel = (GameObject)typeof(GUIManager).GetField(b.field).GetValue(gui);
+				foreach (var click in b.clicks.Split(' '))
+				{
+					var button = Child(panel, click);
+					button.AddComponent<GUIClickEventReceiver>().clickType = (ClickType)Enum.Parse(typeof(ClickType), click);
+					Decorate(button);
+				}
+			}
 			FillPlayerDummies();
 			FillArt();
 			FillIAPItems();
@@ -249,6 +259,34 @@ namespace Host
 			("missionsPanel", "MissionCompletePanel"),
 			("loadingPanel", "Animation"),
 			("profileObject", "LeaderBoardProfile"),
+		};
+
+		/// <summary>The buttons that the scene gives a screen or popup whose own code sets none.</summary>
+		static readonly (string field, string clicks)[] Buttons =
+		{
+			("mainMenuPanel", "PlaceholderTutorial Store Missions Upgrades CharacterSelection Settings Leaderboards Achievements GPGSPanelOpen FreeCoins OnClickFreeSpin DailyChallengeClick WeeklyChallenge MainMemuLeft QuitMenuPopUp"),
+			("hudPanel", "Pause"),
+			("pausePanel", "Resume MainMenuPopUp Pause_Settings"),
+			("revivePanel", "Revive ReviveWatchVideo ReviveNo"),
+			("revivePopup", "ReviveYes ReviveNo"),
+			("MainMenuPopUp", "MainMenuRestart MainmenupopupNo"),
+			("quitPopup", "QuitGame DisablePopup"),
+			("RateusPanel", "RateUs NeverRate BackFromRateUsPanel"),
+			("settingsPanel", "About Feedback BackFromSettings"),
+			("AboutUsPanel", "Credits ToggleAboutUsToSettings BackFromAbout"),
+			("creditsPanel", "MYSIncreditsClicked BackFromAbout"),
+			("statsPanel", "BackFromProfile"),
+			("mainMenuLeftPanel", "Stats BackFromMainMenuLeft"),
+			("upgradesPanel", "Upgrade1 Upgrade2 Upgrade3 Upgrade4 Upgrade5 BackFromUpgrades"),
+			("badgeUnlockPanel", "BadgeUnlockNext"),
+			("achievementsPanel", "BackFromAchievements"),
+			("weeklyChallengePanel", "BackFromWeeklyChallenge"),
+			("leaderboardPanel", "BackFromLeaderboard"),
+			("faceBookRewardsPopup", "FreeFaceBookRewardOk_btn FreeFaceBookRewardClose_btn"),
+			("feedbackTextPopup", "Feedback_Text_ok Feedback_No"),
+			("feedbackConfirmationPopup", "FeedbackConf_No"),
+			("mysteryBoxTimerPopup", "mysteryBoxTimerPopupDisable"),
+			("buyMoreCoinsPopup", "PopUpToStoreNaans DisablePopup"),
 		};
 
 		/// <summary>GUIManager's in-game widgets stand on the HUD.</summary>
@@ -477,6 +515,10 @@ namespace Host
 					else if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
 						sb.AppendLine("  " + w.name + " (sprite " + sprite.spriteName + ")");
 				}
+				var buttons = panel.GetComponentsInChildren<GUIClickEventReceiver>(false).Where(b => b.clickType != ClickType.NONE).Select(b => b.clickType.ToString())
+					.Concat(panel.GetComponentsInChildren<StoreEventListener>(false).Where(b => b.clickType != StoreEventType.None).Select(b => b.clickType.ToString())).Distinct();
+				if (buttons.Any())
+					sb.AppendLine("  buttons: " + string.Join(", ", buttons));
 			}
 			return sb.ToString();
 		}

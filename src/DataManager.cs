@@ -253,11 +253,6 @@ public class DataManager : MonoBehaviour
 		return PlayerPrefs.GetInt(KEY_LANGUAGE, 0);
 	}
 
-	public void setLanguage(int language)
-	{
-		PlayerPrefs.SetInt(KEY_LANGUAGE, language);
-	}
-
 	/// <summary>1 once the remove-ads purchase is owned, else 0.</summary>
 	public int getAdRemoval()
 	{

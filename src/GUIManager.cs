@@ -168,8 +168,11 @@ public class GUIManager : MonoBehaviour
 		{
 			inGameScore.text = DataManager.instance.getScore().ToString();
 			inGameDistance.text = DataManager.instance.GetRunOnlyDistance().ToString() + "m";
-			hudPanel.GetComponent<HUDPanel>().Updatelabels();
 		}
+		// The coin, token and box labels of the screen follow the counts.
+		GameObject panel = PanelOf(guiState);
+		if (panel != null && panel.GetComponent<HUDPanel>() != null)
+			panel.GetComponent<HUDPanel>().Updatelabels();
 	}
 
 	GameObject PanelOf(GUIState state)
@@ -211,6 +214,9 @@ public class GUIManager : MonoBehaviour
 	/// </summary>
 	public void showGUI(GUIState state)
 	{
+		// The festival gift is offered until it is claimed.
+		if (state == GUIState.DiwaliRewardPanel && PlayerPrefs.GetInt("DiwaliRewardClaimed") == 1)
+			state = GUIState.MainMenu;
 		GameObject oldPanel = PanelOf(guiState);
 		GameObject newPanel = PanelOf(state);
 		if (oldPanel != null && oldPanel != newPanel)

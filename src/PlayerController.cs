@@ -16,7 +16,6 @@ public class PlayerController : MonoBehaviour
 	public float flyingSpeed = 25f;
 	public float headStartSpeedFactor = 3f;
 	public float speedBoostFactor = 1.5f;
-	public float laneWidth = 2f;
 	public PlayerAnimation playerAnimation;
 	public GameObject _HoverBoard;
 	public ParticleSystem[] particleEffects = new ParticleSystem[0];
@@ -60,21 +59,6 @@ public class PlayerController : MonoBehaviour
 		if (powerUps.IsPowerUpActive(PowerUpTypes.SpeedIncrease))
 			return forwardSpeed * speedBoostFactor;
 		return forwardSpeed;
-	}
-
-	public bool IsFlying()
-	{
-		return PowerUpManager.instance.IsPowerUpActive(PowerUpTypes.JetPack);
-	}
-
-	/// <summary>Moves one lane to the right or left (three lanes); in flight it raises FlyStrafe.</summary>
-	public void Strafe(bool right)
-	{
-		Vector3 position = transform.position;
-		position.x = Mathf.Clamp(position.x + (right ? laneWidth : -laneWidth), -laneWidth, laneWidth);
-		transform.position = position;
-		if (IsFlying() && FlyStrafe != null)
-			FlyStrafe(right);
 	}
 
 	public void ActivateHoverBoard(bool active)

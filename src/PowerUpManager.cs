@@ -106,13 +106,6 @@ public class PowerUpManager : MonoBehaviour
 		return activePowerUps.ContainsKey(Effect(type));
 	}
 
-	public float GetPowerUpTimeLeft(PowerUpTypes type)
-	{
-		float timeLeft;
-		activePowerUps.TryGetValue(Effect(type), out timeLeft);
-		return timeLeft;
-	}
-
 	/// <summary>True while nothing can crash the runner: head starts, shield, speed boost and jetpack.</summary>
 	public bool IsInvincible()
 	{

@@ -6,27 +6,19 @@ namespace Facebook.Unity
 	public interface IResult
 	{
 		string RawResult { get; }
-		string Error { get; }
-		IDictionary<string, object> ResultDictionary { get; }
 	}
 
 	/// <summary>A result carrying the JSON text of an answer.</summary>
 	public class FacebookResult : IResult
 	{
 		string rawResult;
-		string error;
-		IDictionary<string, object> resultDictionary;
 
 		public FacebookResult(string rawResult, string error)
 		{
 			this.rawResult = rawResult;
-			this.error = error;
-			resultDictionary = global::MiniJSON.JsonBridge.Deserialize(rawResult) as IDictionary<string, object>;
 		}
 
 		public string RawResult { get { return rawResult; } }
-		public string Error { get { return error; } }
-		public IDictionary<string, object> ResultDictionary { get { return resultDictionary; } }
 	}
 
 	public enum HttpMethod

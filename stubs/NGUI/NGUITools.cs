@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UICamera (the last hit of a tap) and NGUITools (adding children, activation).
+// Stand-in for NGUI's UICamera (the last hit of a tap) and NGUITools (adding children).
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -20,10 +20,5 @@ public static class NGUITools
 		go.transform.localScale = scale;
 		go.layer = parent.layer;
 		return go;
-	}
-
-	public static void SetActive(GameObject go, bool state)
-	{
-		go.SetActive(state);
 	}
 }

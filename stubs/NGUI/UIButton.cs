@@ -18,10 +18,4 @@ public class UIButton : MonoBehaviour
 				sprite.spriteName = value;
 		}
 	}
-
-	public bool isEnabled
-	{
-		get { return enabled && mIsEnabled; }
-		set { mIsEnabled = value; }
-	}
 }

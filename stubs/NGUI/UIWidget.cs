@@ -9,12 +9,6 @@ public class UIWidget : MonoBehaviour
 	public int width = 100;
 	public int height = 100;
 
-	public float alpha
-	{
-		get { return color.a; }
-		set { Color c = color; c.a = value; color = c; }
-	}
-
 	public void SetDimensions(int w, int h)
 	{
 		width = w;

@@ -13,13 +13,11 @@ namespace RGPlugins.AdMediation
 	/// <summary>How an ad request ended.</summary>
 	public class AdRequestInfo
 	{
-		public string placement;
 		public bool IsRequestSuccessfull;
 		public bool ShouldReleaseReward;
 
 		public AdRequestInfo(string placement, bool isRequestSuccessfull, bool shouldReleaseReward)
 		{
-			this.placement = placement;
 			IsRequestSuccessfull = isRequestSuccessfull;
 			ShouldReleaseReward = shouldReleaseReward;
 		}

@@ -11,11 +11,6 @@ public class GPGSManager : MonoBehaviour
 	bool loggedIn;
 	List<string> unlockedAchievements = new List<string>();
 
-	public List<string> UnlockedAchievements
-	{
-		get { return unlockedAchievements; }
-	}
-
 	public void Login()
 	{
 		loggedIn = true;

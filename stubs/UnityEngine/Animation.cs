@@ -100,91 +100,19 @@ namespace UnityEngine
 				if (k == key || k.StartsWith(key + "."))
 					m_Curves.Remove(k);
 		}
-
-		/// <summary>Stand-in only: whether a curve (or a .x/.y/.z part of one) is set for that path, type and property.</summary>
-		public bool HasCurve(string relativePath, Type type, string propertyName)
-		{
-			string key = Key(relativePath, type, propertyName);
-			foreach (string k in m_Curves.Keys)
-				if (k == key || k.StartsWith(key + "."))
-					return true;
-			return false;
-		}
 	}
 
-	public struct AnimatorStateInfo
-	{
-		internal string m_Name;
-
-		public bool IsName(string name)
-		{
-			return m_Name == name;
-		}
-	}
-
-	/// <summary>Keeps its parameters and the last state played.</summary>
+	/// <summary>Keeps its parameters.</summary>
 	public class Animator : Behaviour
 	{
 		[NonSerialized]
 		readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
-		[NonSerialized]
-		readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-		[NonSerialized]
-		readonly Dictionary<string, int> m_Ints = new Dictionary<string, int>();
-		[NonSerialized]
-		string m_State;
 
 		public float speed = 1f;
 
 		public void SetTrigger(string name)
 		{
 			m_Bools[name] = true;
-		}
-
-		public void SetBool(string name, bool value)
-		{
-			m_Bools[name] = value;
-		}
-
-		/// <summary>The bool's value, or whether the trigger of that name is set.</summary>
-		public bool GetBool(string name)
-		{
-			bool v;
-			return m_Bools.TryGetValue(name, out v) && v;
-		}
-
-		public void SetFloat(string name, float value)
-		{
-			m_Floats[name] = value;
-		}
-
-		public float GetFloat(string name)
-		{
-			float v;
-			return m_Floats.TryGetValue(name, out v) ? v : 0f;
-		}
-
-		public void SetInteger(string name, int value)
-		{
-			m_Ints[name] = value;
-		}
-
-		public int GetInteger(string name)
-		{
-			int v;
-			return m_Ints.TryGetValue(name, out v) ? v : 0;
-		}
-
-		public void Play(string stateName)
-		{
-			m_State = stateName;
-		}
-
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-		{
-			AnimatorStateInfo info = new AnimatorStateInfo();
-			info.m_Name = m_State;
-			return info;
 		}
 	}
 
@@ -195,11 +123,6 @@ namespace UnityEngine
 		bool m_Playing;
 
 		public bool playAutomatically = true;
-
-		public bool isPlaying
-		{
-			get { return m_Playing && m_EnabledState; }
-		}
 
 		public bool Play()
 		{

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's Application and Screen (no engine here): reachability, URLs and quitting print.
 using System;
-using System.IO;
 
 namespace UnityEngine
 {
@@ -30,19 +29,9 @@ namespace UnityEngine
 			get { return true; }
 		}
 
-		public static bool isEditor
-		{
-			get { return false; }
-		}
-
 		public static string dataPath
 		{
 			get { return AppContext.BaseDirectory; }
-		}
-
-		public static string persistentDataPath
-		{
-			get { return Directory.GetCurrentDirectory(); }
 		}
 
 		public static void OpenURL(string url)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's audio (no engine here): AudioSource keeps its clip, volume and playing state; nothing sounds.
+// Stand-in for the Unity engine's audio (no engine here): AudioSource keeps its clip and playing state; nothing sounds.
 using System;
 
 namespace UnityEngine
@@ -24,33 +24,12 @@ namespace UnityEngine
 		bool m_Playing;
 
 		public AudioClip clip;
-		public float volume = 1f;
-		public bool loop;
 		public bool playOnAwake = true;
-
-		/// <summary>True from Play (with a clip) until Stop, while the source is active and enabled.</summary>
-		public bool isPlaying
-		{
-			get { return m_Playing && m_EnabledState; }
-		}
 
 		public void Play()
 		{
 			if (clip != null && m_EnabledState)
 				m_Playing = true;
-		}
-
-		public void Stop()
-		{
-			m_Playing = false;
-		}
-
-		public void PlayOneShot(AudioClip clip)
-		{
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
 		}
 
 		internal override void OnEngineEnable()

@@ -1,8 +1,7 @@
-// Stand-in for the Unity engine's coroutine and Invoke machinery (no engine here): yield instructions and their scheduler.
+// Stand-in for the Unity engine's coroutine machinery (no engine here): yield instructions and their scheduler.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -67,27 +66,18 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Runs coroutines and Invoke calls for EngineLoop.Step.</summary>
+	/// <summary>Runs coroutines for EngineLoop.Step.</summary>
 	internal static class Scheduler
 	{
 		internal const double Epsilon = 1e-5;
 
-		sealed class Invocation
-		{
-			public MonoBehaviour Owner;
-			public string Method;
-			public double Due;
-		}
-
 		static readonly List<Coroutine> s_Running = new List<Coroutine>();
-		static readonly List<Invocation> s_Invokes = new List<Invocation>();
 
 		internal static void Clear()
 		{
 			foreach (Coroutine c in s_Running)
 				c.m_Done = true;
 			s_Running.Clear();
-			s_Invokes.Clear();
 		}
 
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
@@ -221,49 +211,6 @@ namespace UnityEngine
 			foreach (Coroutine c in s_Running.ToArray())
 				if (!c.m_Done && c.m_Wait == Coroutine.Wait.EndOfFrame && c.m_Frame <= Time.frameCount)
 					Advance(c);
-		}
-
-		// ---- Invoke --------------------------------------------------------------------
-
-		internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
-		{
-			Invocation inv = new Invocation();
-			inv.Owner = owner;
-			inv.Method = method;
-			inv.Due = Time.s_Time + delay;
-			s_Invokes.Add(inv);
-		}
-
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			s_Invokes.RemoveAll(i => (object)i.Owner == (object)owner && (method == null || i.Method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return s_Invokes.Exists(i => (object)i.Owner == (object)owner && (method == null || i.Method == method));
-		}
-
-		internal static void RunInvokes()
-		{
-			foreach (Invocation inv in s_Invokes.ToArray())
-			{
-				if (!s_Invokes.Contains(inv))
-					continue;
-				if (Object.IsNull(inv.Owner))
-				{
-					s_Invokes.Remove(inv);
-					continue;
-				}
-				if (Time.s_Time + Epsilon < inv.Due)
-					continue;
-				s_Invokes.Remove(inv);
-				MethodInfo m = Messages.Find(inv.Owner.GetType(), inv.Method, null);
-				if (m == null)
-					Debug.LogError("Trying to Invoke method: " + inv.Owner.GetType().Name + "." + inv.Method + " couldn't be called.");
-				else
-					Messages.Call(m, inv.Owner, null);
-			}
 		}
 	}
 }

@@ -66,8 +66,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Runs one frame: time advances by dt (scaled by Time.timeScale), then Start, Update, Invoke and
-		/// coroutine resumption, LateUpdate, end-of-frame coroutines and the pending Destroy calls.
+		/// Runs one frame: time advances by dt (scaled by Time.timeScale), then Start, Update, coroutine
+		/// resumption, LateUpdate, end-of-frame coroutines and the pending Destroy calls.
 		/// </summary>
 		public static void Step(float dt)
 		{
@@ -86,7 +86,6 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in behaviours)
 					if (!b.m_Destroyed && b.m_EnabledState && b.m_Started)
 						Messages.Send(b, "Update", null);
-				Scheduler.RunInvokes();
 				Scheduler.ResumeWaiting();
 				foreach (MonoBehaviour b in s_Behaviours.ToArray())
 					if (!b.m_Destroyed && b.m_EnabledState && b.m_Started)
@@ -106,22 +105,6 @@ namespace UnityEngine
 			{
 				s_InStep = false;
 				s_InEndOfFrame = false;
-			}
-		}
-
-		/// <summary>Sends a message (e.g. OnApplicationPause, OnApplicationFocus) to every active object.</summary>
-		public static void Broadcast(string message, object arg)
-		{
-			foreach (GameObject go in SnapshotObjects())
-			{
-				if (!go.activeInHierarchy)
-					continue;
-				foreach (Component c in go.m_Components.ToArray())
-				{
-					MonoBehaviour mb = c as MonoBehaviour;
-					if ((object)mb != null && !mb.m_Destroyed)
-						Messages.Send(mb, message, arg);
-				}
 			}
 		}
 
@@ -248,7 +231,6 @@ namespace UnityEngine
 			if ((object)mb != null)
 			{
 				Scheduler.Stop(mb, co => true);
-				Scheduler.CancelInvoke(mb, null);
 				s_Behaviours.Remove(mb);
 			}
 		}

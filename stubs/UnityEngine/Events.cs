@@ -1,31 +1,10 @@
-// Stand-in for the Unity engine's UnityEvent (no engine here): runtime listeners called in the order added.
+// Stand-in for the Unity engine's UnityEvent (no engine here): a serializable event base class.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
-
 	[Serializable]
 	public class UnityEvent
 	{
-		[NonSerialized]
-		List<UnityAction> m_Calls = new List<UnityAction>();
-
-		public void AddListener(UnityAction call)
-		{
-			m_Calls.Add(call);
-		}
-
-		public void RemoveListener(UnityAction call)
-		{
-			m_Calls.Remove(call);
-		}
-
-		public void Invoke()
-		{
-			foreach (UnityAction call in m_Calls.ToArray())
-				call();
-		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's GameObject (no engine here): components, activation, messages, Find.
+// Stand-in for the Unity engine's GameObject (no engine here): components, activation, messages.
 using System;
 using System.Collections.Generic;
 
@@ -12,10 +12,6 @@ namespace UnityEngine
 		string m_Tag = "Untagged";
 
 		public int layer;
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{
@@ -170,24 +166,6 @@ namespace UnityEngine
 				CollectInChildren(child.m_GameObject, includeInactive, list);
 		}
 
-		public T GetComponentInParent<T>()
-		{
-			return GetComponentInParent<T>(false);
-		}
-
-		public T GetComponentInParent<T>(bool includeInactive)
-		{
-			for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-			{
-				if (!includeInactive && !t.m_GameObject.activeInHierarchy)
-					continue;
-				T c = t.m_GameObject.GetComponent<T>();
-				if (c != null)
-					return c;
-			}
-			return default(T);
-		}
-
 		// ---- Messages ------------------------------------------------------------------
 
 		public void SendMessage(string methodName)
@@ -212,30 +190,6 @@ namespace UnityEngine
 			}
 			if (!received)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		// ---- Find ----------------------------------------------------------------------
-
-		/// <summary>Finds an active object by name, or by a path such as "Parent/Child".</summary>
-		public static GameObject Find(string name)
-		{
-			string[] path = name.Trim('/').Split('/');
-			bool fromRoot = name.StartsWith("/");
-			foreach (GameObject go in EngineLoop.SnapshotObjects())
-			{
-				if (!go.activeInHierarchy || go.name != path[path.Length - 1])
-					continue;
-				Transform t = go.m_Transform;
-				bool match = true;
-				for (int i = path.Length - 2; i >= 0 && match; i--)
-				{
-					t = t.m_Parent;
-					match = (object)t != null && t.m_GameObject.name == path[i];
-				}
-				if (match && (!fromRoot || (object)t.m_Parent == null))
-					return go;
-			}
-			return null;
 		}
 	}
 }

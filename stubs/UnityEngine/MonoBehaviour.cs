@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's MonoBehaviour (no engine here): coroutines, Invoke, print.
+// Stand-in for the Unity engine's MonoBehaviour (no engine here): coroutines, print.
 using System;
 using System.Collections;
 using System.Reflection;
@@ -56,55 +56,10 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Scheduler.Stop(this, c => c.m_Routine == routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine == null)
-				return;
-			Scheduler.Stop(this, c => c == routine);
-		}
-
 		/// <summary>Stops the coroutines of this behaviour that were started by that method name.</summary>
 		public void StopCoroutine(string methodName)
 		{
 			Scheduler.Stop(this, c => c.m_MethodName == methodName);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Scheduler.Stop(this, c => true);
-		}
-
-		// ---- Invoke --------------------------------------------------------------------
-
-		/// <summary>Calls the method of that name after time seconds (scaled time).</summary>
-		public void Invoke(string methodName, float time)
-		{
-			Scheduler.AddInvoke(this, methodName, time);
-		}
-
-		public void CancelInvoke()
-		{
-			Scheduler.CancelInvoke(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Scheduler.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return Scheduler.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Scheduler.IsInvoking(this, methodName);
 		}
 	}
 }

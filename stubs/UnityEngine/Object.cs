@@ -55,11 +55,6 @@ namespace UnityEngine
 			return !(x == y);
 		}
 
-		public static implicit operator bool(Object exists)
-		{
-			return !IsNull(exists);
-		}
-
 		// ---- Destroy -------------------------------------------------------------------
 
 		/// <summary>Destroys the object at the end of the current frame (the next EngineLoop.Step).</summary>
@@ -68,17 +63,6 @@ namespace UnityEngine
 			if (IsNull(obj))
 				return;
 			EngineLoop.QueueDestroy(obj);
-		}
-
-		public static void DestroyImmediate(Object obj)
-		{
-			if (IsNull(obj))
-				return;
-			EngineLoop.DestroyNow(obj, true);
-		}
-
-		public static void DontDestroyOnLoad(Object target)
-		{
 		}
 
 		// ---- Find ----------------------------------------------------------------------
@@ -120,24 +104,9 @@ namespace UnityEngine
 
 		// ---- Instantiate ---------------------------------------------------------------
 
-		public static Object Instantiate(Object original)
-		{
-			return Cloner.Clone(original, null);
-		}
-
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Cloner.Clone(original, parent);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Cloner.Clone(original, null);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Cloner.Clone(original, parent);
 		}
 	}
 

@@ -29,22 +29,6 @@ namespace UnityEngine
 			return s_Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
 		}
 
-		public static void SetFloat(string key, float value)
-		{
-			s_Values[key] = value;
-		}
-
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object v;
-			return s_Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-		}
-
 		public static void SetString(string key, string value)
 		{
 			s_Values[key] = value ?? "";
@@ -69,11 +53,6 @@ namespace UnityEngine
 		public static void DeleteKey(string key)
 		{
 			s_Values.Remove(key);
-		}
-
-		public static void DeleteAll()
-		{
-			s_Values.Clear();
 		}
 
 		/// <summary>Writes every value to FilePath (when set) as {"ints":{..},"floats":{..},"strings":{..}}.</summary>

@@ -1,14 +1,9 @@
-// Stand-in for the Unity engine's Random (no engine here): one shared generator, seedable through InitState.
+// Stand-in for the Unity engine's Random (no engine here): one shared generator.
 namespace UnityEngine
 {
 	public static class Random
 	{
 		static System.Random s_Random = new System.Random();
-
-		public static void InitState(int seed)
-		{
-			s_Random = new System.Random(seed);
-		}
 
 		/// <summary>An int in [min, max); min when max is not above min.</summary>
 		public static int Range(int min, int max)
@@ -20,12 +15,6 @@ namespace UnityEngine
 		public static float Range(float min, float max)
 		{
 			return min + (float)s_Random.NextDouble() * (max - min);
-		}
-
-		/// <summary>A float in [0, 1].</summary>
-		public static float value
-		{
-			get { return (float)s_Random.NextDouble(); }
 		}
 
 		internal static void ResetState()

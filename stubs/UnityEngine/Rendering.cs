@@ -6,31 +6,16 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		protected int m_Width;
-		protected int m_Height;
-
 		protected Texture()
 		{
 		}
-
-		public virtual int width
-		{
-			get { return m_Width; }
-		}
-
-		public virtual int height
-		{
-			get { return m_Height; }
-		}
 	}
 
-	/// <summary>A blank texture of the given size.</summary>
+	/// <summary>A blank texture.</summary>
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height)
 		{
-			m_Width = width;
-			m_Height = height;
 		}
 	}
 
@@ -61,17 +46,6 @@ namespace UnityEngine
 		{
 			Vector4 v;
 			return s_Vectors.TryGetValue(nameID, out v) ? v : Vector4.zero;
-		}
-
-		public static void SetGlobalFloat(int nameID, float value)
-		{
-			s_Floats[nameID] = value;
-		}
-
-		public static float GetGlobalFloat(int nameID)
-		{
-			float v;
-			return s_Floats.TryGetValue(nameID, out v) ? v : 0f;
 		}
 
 		internal static void ResetState()
@@ -106,28 +80,6 @@ namespace UnityEngine
 			m_Floats = new Dictionary<int, float>(source.m_Floats);
 			m_Vectors = new Dictionary<int, Vector4>(source.m_Vectors);
 		}
-
-		public void SetFloat(string name, float value)
-		{
-			m_Floats[Shader.PropertyToID(name)] = value;
-		}
-
-		public float GetFloat(string name)
-		{
-			float v;
-			return m_Floats.TryGetValue(Shader.PropertyToID(name), out v) ? v : 0f;
-		}
-
-		public void SetVector(string name, Vector4 value)
-		{
-			m_Vectors[Shader.PropertyToID(name)] = value;
-		}
-
-		public Vector4 GetVector(string name)
-		{
-			Vector4 v;
-			return m_Vectors.TryGetValue(Shader.PropertyToID(name), out v) ? v : Vector4.zero;
-		}
 	}
 
 	public class Renderer : Component
@@ -135,7 +87,6 @@ namespace UnityEngine
 		[NonSerialized]
 		bool m_Instanced;
 
-		public bool enabled = true;
 		public Material sharedMaterial;
 
 		/// <summary>This renderer's own copy of its material, made on first use (a default one when it has none).</summary>

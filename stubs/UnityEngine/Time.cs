@@ -21,22 +21,6 @@ namespace UnityEngine
 			get { return s_UnscaledDeltaTime; }
 		}
 
-		/// <summary>Scaled seconds since the start.</summary>
-		public static float time
-		{
-			get { return (float)s_Time; }
-		}
-
-		public static float unscaledTime
-		{
-			get { return (float)s_UnscaledTime; }
-		}
-
-		public static float realtimeSinceStartup
-		{
-			get { return (float)s_UnscaledTime; }
-		}
-
 		public static float timeScale
 		{
 			get { return s_TimeScale; }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's WWW (no engine here): no request leaves the machine; registered routes answer on the next frame.
 using System;
 using System.Collections.Generic;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -50,16 +49,6 @@ namespace UnityEngine
 			s_Routes.Add(new KeyValuePair<string, Func<string, byte[], string>>(urlPrefix, handler));
 		}
 
-		public string url
-		{
-			get { return m_Url; }
-		}
-
-		public bool isDone
-		{
-			get { return m_Done; }
-		}
-
 		public override bool keepWaiting
 		{
 			get { return !m_Done; }
@@ -68,11 +57,6 @@ namespace UnityEngine
 		public string text
 		{
 			get { return m_Text; }
-		}
-
-		public byte[] bytes
-		{
-			get { return Encoding.UTF8.GetBytes(m_Text); }
 		}
 
 		/// <summary>Null on success.</summary>

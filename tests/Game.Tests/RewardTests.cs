@@ -68,6 +68,9 @@ namespace Game.Tests
 			scene.Click("OnClickMysteryBox_btn");
 			Assert.Equal(5, MysteryBox.instance.rewardLabel.text.Split(", ").Length);
 			Assert.Equal(before + Named(MysteryBox.instance.rewardLabel), Held());
+			scene.Click("CloseMysteryBoxReward");
+			Assert.Equal(GUIState.MainMenu, Gui.guiState);
+			Assert.False(Gui.diwaliRewardsPanel.activeSelf);
 		}
 
 		[Fact]
