@@ -1,12 +1,13 @@
 // Stand-in for the store billing (IAPManager and Fortumo's mp.demo.FortumoBilling): every purchase is answered unpaid.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using RGPlugins;
 using RGPlugins.Billing;
 using UnityEngine;
 
 /// <summary>
-/// The in-app billing. It answers every purchase at once through OnPurchaseFinished, unpaid;
+/// The in-app billing. It answers every purchase a moment later through OnPurchaseFinished, unpaid;
 /// only a test that sets AnswerPaid gets paid answers.
 /// </summary>
 public class IAPManager
@@ -36,8 +37,24 @@ public class IAPManager
 
 	static HashSet<string> ownedProducts = new HashSet<string>();
 
+	/// <summary>Seconds that the store's purchase dialog stays up before it answers.</summary>
+	public const float AnswerDelay = 1f;
+
+	static PurchaseDialog dialog;
+
+	class PurchaseDialog : MonoBehaviour { }
+
 	public void PurchaseIAPItem(string productId, RGPurchaseType type, string payload = "")
 	{
+		Debug.Log("IAP: purchase " + productId + " asked");
+		if (dialog == null)
+			dialog = new GameObject("PurchaseDialog").AddComponent<PurchaseDialog>();
+		dialog.StartCoroutine(Answer(productId, type));
+	}
+
+	IEnumerator Answer(string productId, RGPurchaseType type)
+	{
+		yield return new WaitForSeconds(AnswerDelay);
 		bool paid = AnswerPaid;
 		Debug.Log("IAP: purchase " + productId + " answered " + (paid ? "paid" : "unpaid"));
 		if (paid && type == RGPurchaseType.InAppNonConsumable)

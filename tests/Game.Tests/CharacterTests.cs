@@ -90,10 +90,12 @@ namespace Game.Tests
 			Assert.True(GUIManager.instance.buyMoreCoinsPopup.activeSelf);
 			scene.Click("DisablePopup");
 			scene.Click("OnClickKrishna_Supreme_Purchase");
+			scene.Wait(IAPManager.AnswerDelay);
 			Assert.Contains("IAP: purchase character_laxman2 answered unpaid", Printed());
 			Shows("Warrior Laxman", "Locked", "$2.99");
 			IAPManager.AnswerPaid = true;
 			scene.Click("OnClickKrishna_Supreme_Purchase");
+			scene.Wait(IAPManager.AnswerDelay);
 			Assert.Equal(CharacterType.Laxman2, Characters.CurrentSelChar);
 			Shows("Warrior Laxman", "Selected", "");
 		}

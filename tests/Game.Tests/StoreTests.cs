@@ -95,6 +95,8 @@ namespace Game.Tests
 		{
 			OpenStore(0, "StoreNaans");
 			scene.Click("BuyPouchOfCurrency");
+			Assert.True(Gui.loadingPanel.activeSelf);
+			scene.Wait(IAPManager.AnswerDelay);
 			Assert.Contains("answered unpaid", Printed());
 			Assert.False(Gui.loadingPanel.activeSelf);
 			Assert.False(Gui.blockerPopup.activeSelf);
@@ -110,10 +112,11 @@ namespace Game.Tests
 		{
 			OpenStore(0, "StoreNaans");
 			IAPManager.AnswerPaid = true;
-			scene.Click("BuyPouchOfCurrency");
-			scene.Click("AdRemoval");
-			scene.Click("PopupCoinPack4");
-			scene.Click("BuyCoinPack1");
+			foreach (var click in new[] { "BuyPouchOfCurrency", "AdRemoval", "PopupCoinPack4", "BuyCoinPack1" })
+			{
+				scene.Click(click);
+				scene.Wait(IAPManager.AnswerDelay);
+			}
 			Assert.Equal(10, Data.GetReviveCount());
 			Assert.Equal(1, Data.getAdRemoval());
 			Assert.Equal(10000, Data.GetTotalCoins());
