@@ -88,15 +88,8 @@ public class CharacterSelectionPanel : MBSingleton<CharacterSelectionPanel>
 		}
 		else if (manager.IsCharacterUnlockedByIAP(type))
 		{
-			if (Application.internetReachability == NetworkReachability.NotReachable)
-			{
-				GUIManager.instance.ShowErrorPopUp();
-				return;
-			}
-			GUIManager.instance.ShowLoadingPanel(true);
-			GUIManager.instance.EnableBlockerPopup(true);
-			IAPManager.OnPurchaseFinished += OnCharacterPurchaseFinished;
-			IAPManager.Instance.PurchaseIAPItem(manager.GetProductId(type), RGPurchaseType.InAppNonConsumable, string.Empty);
+			if (MBSingleton<LittleKrishnaManager>.Instance.Purchase(manager.GetProductId(type), RGPurchaseType.InAppNonConsumable))
+				IAPManager.OnPurchaseFinished += OnCharacterPurchaseFinished;
 		}
 		else
 		{

@@ -55,13 +55,23 @@ public class LittleKrishnaManager : MBSingleton<LittleKrishnaManager>
 	public void BuyCoinPack1()
 	{
 		GUIManager.instance.ShowIAPPopup(false);
+		Purchase(coinPackProductId, RGPurchaseType.InAppConsumable);
+	}
+
+	/// <summary>
+	/// Asks the billing for a real-money product behind the loading panel and blocker; offline it
+	/// shows the no-network popup instead. Returns whether the purchase was asked for.
+	/// </summary>
+	public bool Purchase(string productId, RGPurchaseType type)
+	{
 		if (Application.internetReachability == NetworkReachability.NotReachable)
 		{
 			GUIManager.instance.ShowErrorPopUp();
-			return;
+			return false;
 		}
 		GUIManager.instance.ShowLoadingPanel(true);
 		GUIManager.instance.EnableBlockerPopup(true);
-		IAPManager.Instance.PurchaseIAPItem(coinPackProductId, RGPurchaseType.InAppConsumable, string.Empty);
+		IAPManager.Instance.PurchaseIAPItem(productId, type, string.Empty);
+		return true;
 	}
 }
