@@ -142,6 +142,11 @@ namespace Host
 			right.speedboostcount.transform.SetParent(right.speedboostbtn.transform);
 			right.doublecoincount.transform.SetParent(right.doublecoinbtn.transform);
 			right.hoverBoardCount.transform.SetParent(right.hoverBoardButton.transform);
+			// The start-up buttons that GUIManager shows and hides are the right panel's own.
+			gui.inGameRightPanel_HeadStart = right.BtnHeadStart.gameObject;
+			gui.inGameRightPanel_MegaHeadStart = right.BtnMegaHeadStart.gameObject;
+			gui.inGameRightPanel_ScoreBooster = right.BtnScoreBooster.gameObject;
+			gui.inGameRightPanel_Hoverboard = right.hoverBoardButton;
 			foreach (var b in Buttons)
 			{
 				var panel = (GameObject)typeof(GUIManager).GetField(b.field).GetValue(gui);
@@ -290,8 +295,7 @@ namespace Host
 		};
 
 		/// <summary>GUIManager's in-game widgets stand on the HUD.</summary>
-		static readonly string[] OnHud = { "inGameScore", "inGameDistance", "missionNotificationText",
-			"inGameRightPanel_MegaHeadStart", "inGameRightPanel_HeadStart", "inGameRightPanel_ScoreBooster", "inGameRightPanel_Hoverboard" };
+		static readonly string[] OnHud = { "inGameScore", "inGameDistance", "missionNotificationText" };
 
 		/// <summary>Panels that stand as children of a screen: the screen's field and the panel's component.</summary>
 		static readonly (string field, string type)[] SubPanels =
@@ -499,11 +503,21 @@ namespace Host
 			return EngineLoop.AllObjects.SelectMany(g => g.GetComponents<T>());
 		}
 
+		/// <summary>Whether the object stands inside one of the panels, so that panel shows it.</summary>
+		static bool Within(GameObject go, List<GameObject> panels)
+		{
+			for (var t = go.transform.parent; t != null; t = t.parent)
+				if (panels.Contains(t.gameObject))
+					return true;
+			return false;
+		}
+
 		/// <summary>The renderer's part: each active panel with its visible labels and sprites.</summary>
 		public string Show()
 		{
 			var sb = new StringBuilder();
-			foreach (var panel in Panels().Where(p => p.activeInHierarchy))
+			var panels = Panels().ToList();
+			foreach (var panel in panels.Where(p => p.activeInHierarchy && !Within(p, panels)))
 			{
 				sb.AppendLine("[" + panel.name + "]");
 				foreach (var w in panel.GetComponentsInChildren<UIWidget>(false))
