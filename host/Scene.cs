@@ -157,6 +157,12 @@ namespace Host
 					Decorate(button);
 				}
 			}
+			foreach (var i in Inside)
+			{
+				var owner = Single(Find(i.type));
+				var widget = (Component)owner.GetType().GetField(i.field).GetValue(owner);
+				widget.transform.SetParent(((GameObject)owner.GetType().GetField(i.holder).GetValue(owner)).transform);
+			}
 			FillPlayerDummies();
 			FillArt();
 			FillIAPItems();
@@ -292,6 +298,13 @@ namespace Host
 			("feedbackConfirmationPopup", "FeedbackConf_No"),
 			("mysteryBoxTimerPopup", "mysteryBoxTimerPopupDisable"),
 			("buyMoreCoinsPopup", "PopUpToStoreNaans DisablePopup"),
+		};
+
+		/// <summary>Widgets that stand inside another object of their panel: panel type, widget field, holder field.</summary>
+		static readonly (string type, string field, string holder)[] Inside =
+		{
+			("FreeSpinPanel", "rewardLabel", "rewardPanel"), ("FreeSpinPanel", "rewardContinueButton", "rewardPanel"),
+			("MysteryBox", "rewardLabel", "rewardPanel"), ("MysteryBox", "closeButton", "rewardPanel"), ("MysteryBox", "openButton", "closedBox"),
 		};
 
 		/// <summary>GUIManager's in-game widgets stand on the HUD.</summary>
