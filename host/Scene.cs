@@ -210,11 +210,12 @@ namespace Host
 		{
 			foreach (var f in InspectorFields(owner.GetType()))
 			{
-				if (f.IsStatic || f.GetValue(owner) as UnityEngine.Object != null)
+				var current = f.GetValue(owner);
+				if (current as UnityEngine.Object != null)
 					continue;
-				if (f.GetValue(owner) == null && Serialized(f.FieldType) != null)
+				var value = current == null ? Serialized(f.FieldType) : null;
+				if (value != null)
 				{
-					var value = Serialized(f.FieldType);
 					foreach (var g in value.GetType().GetFields().Where(g => typeof(Component).IsAssignableFrom(g.FieldType)))
 						g.SetValue(value, Child(owner.gameObject, f.Name + "." + g.Name).AddComponent(g.FieldType));
 					f.SetValue(owner, value);

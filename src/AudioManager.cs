@@ -26,10 +26,12 @@ public class AudioManager : MonoBehaviour
 		playBackgroundMusic(true, backgroundMusic_Menu, 0.3f);
 	}
 
-	void Update()
+	/// <summary>
+	/// Follows the settings switch: music that is wanted starts when the switch turns on and stops
+	/// when it turns off.
+	/// </summary>
+	public void FollowMusicSwitch()
 	{
-		// Follows the settings switch: music that is wanted starts when the switch turns on and
-		// stops when it turns off.
 		bool shouldPlay = musicWanted && DataManager.instance.getMusicState();
 		if (shouldPlay != musicPlaying)
 		{

@@ -120,12 +120,15 @@ public class DailyChallengeReward : MonoBehaviour
 			shown.Append(i < picked.Length ? word[i] : '_');
 		}
 		wordLabel.text = shown.ToString();
-		if (IsRewardClaimed())
-			statusLabel.text = "Reward claimed: " + MysteryBox.GetRewardText(rewardType, rewardCount, CharacterType.NONE);
-		else if (IsWordComplete())
-			statusLabel.text = "Claim " + MysteryBox.GetRewardText(rewardType, rewardCount, CharacterType.NONE);
+		bool claimed = IsRewardClaimed();
+		bool complete = picked == word;
+		string reward = MysteryBox.GetRewardText(rewardType, rewardCount, CharacterType.NONE);
+		if (claimed)
+			statusLabel.text = "Reward claimed: " + reward;
+		else if (complete)
+			statusLabel.text = "Claim " + reward;
 		else
-			statusLabel.text = "Collect the letters in your runs: " + MysteryBox.GetRewardText(rewardType, rewardCount, CharacterType.NONE);
-		rewardButton.gameObject.SetActive(IsWordComplete() && !IsRewardClaimed());
+			statusLabel.text = "Collect the letters in your runs: " + reward;
+		rewardButton.gameObject.SetActive(complete && !claimed);
 	}
 }

@@ -171,8 +171,9 @@ public class GUIManager : MonoBehaviour
 		}
 		// The coin, token and box labels of the screen follow the counts.
 		GameObject panel = PanelOf(guiState);
-		if (panel != null && panel.GetComponent<HUDPanel>() != null)
-			panel.GetComponent<HUDPanel>().Updatelabels();
+		HUDPanel hud = panel != null ? panel.GetComponent<HUDPanel>() : null;
+		if (hud != null)
+			hud.Updatelabels();
 	}
 
 	GameObject PanelOf(GUIState state)
@@ -268,7 +269,7 @@ public class GUIManager : MonoBehaviour
 
 	#region Popups
 
-	void OpenPopup(GameObject popup)
+	public void OpenPopup(GameObject popup)
 	{
 		// Popups are closed with ActiveRecursively(false), so their children come back on too.
 		popup.transform.ActiveRecursively(true);
@@ -276,7 +277,7 @@ public class GUIManager : MonoBehaviour
 		ispopupOn = true;
 	}
 
-	void ClosePopup(GameObject popup)
+	public void ClosePopup(GameObject popup)
 	{
 		popup.SetActive(false);
 		if (PopupObject == popup)

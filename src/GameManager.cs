@@ -367,9 +367,7 @@ public class GameManager : MonoBehaviour
 	/// <summary>Shows the revive offer as the open popup and (re)starts its timer.</summary>
 	public void sRevivePanel_Show()
 	{
-		GUIManager.instance.revivePanel.transform.ActiveRecursively(true);
-		GUIManager.PopupObject = GUIManager.instance.revivePanel;
-		GUIManager.ispopupOn = true;
+		GUIManager.instance.OpenPopup(GUIManager.instance.revivePanel);
 		isReviveActive = true;
 		reviveTimeLeft = reviveDuration;
 	}
@@ -408,11 +406,8 @@ public class GameManager : MonoBehaviour
 
 	private void CloseReviveOffer()
 	{
-		isReviveActive = false;
-		reviveTimeLeft = 0f;
-		GUIManager.instance.revivePanel.SetActive(false);
-		if (GUIManager.PopupObject == GUIManager.instance.revivePanel)
-			GUIManager.ispopupOn = false;
+		ClearReviveTimer();
+		GUIManager.instance.ClosePopup(GUIManager.instance.revivePanel);
 	}
 
 	#endregion

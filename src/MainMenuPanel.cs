@@ -19,7 +19,7 @@ public class MainMenuPanel : MonoBehaviour
 	void OnEnable()
 	{
 		starterPack.SetActive(false);
-		if (!PlayerPrefsX.GetBool("StarterPack"))
+		if (!DataManager.instance.StarterPackPurchased)
 		{
 			StartCoroutine("DisplayStarterPack");
 		}

@@ -62,7 +62,6 @@ public class MissionManager : MonoBehaviour
 			}
 			if (mission.IsGoalReached())
 			{
-				mission.MarkCompleteStatus(true);
 				MissionComplete(mission);
 				ShowMissionNotification(mission);
 			}

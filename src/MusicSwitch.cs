@@ -16,6 +16,7 @@ public class MusicSwitch : MonoBehaviour
 	void OnClick()
 	{
 		DataManager.instance.setMusicState(!DataManager.instance.getMusicState());
+		AudioManager.instance.FollowMusicSwitch();
 		OnEnable();
 	}
 }

@@ -77,8 +77,8 @@ public class MysteryBox : MonoBehaviour
 		List<string> names = new List<string>();
 		for (int i = 0; i < count; i++)
 		{
-			MysteryBoxData.MysteryBoxReward tier = DrawTier(box);
-			MysteryBoxData.MysteryBoxReward.MysteryBoxRewardData reward = DrawReward(tier);
+			MysteryBoxData.MysteryBoxReward tier = Draw(box.m_MysteryBoxReward, x => x.m_Probability);
+			MysteryBoxData.MysteryBoxReward.MysteryBoxRewardData reward = Draw(tier.m_MysteryBoxRewardData, x => x.m_Value);
 			int amount = Random.Range(reward.m_MinMax.Min, reward.m_MinMax.Max + 1);
 			CharacterType cap = CharacterType.NONE;
 			if (reward.m_RewardType == PowerUpDataManager.eRewardType.CAP)
@@ -94,34 +94,20 @@ public class MysteryBox : MonoBehaviour
 		MysteryBoxTimer.m_mysteryboxSource = MysteryBoxTimer.MysteryBoxSource.NONE;
 	}
 
-	MysteryBoxData.MysteryBoxReward DrawTier(MysteryBoxData box)
+	/// <summary>One of the items, each drawn in proportion to its weight.</summary>
+	static T Draw<T>(List<T> items, System.Func<T, int> weight)
 	{
 		int total = 0;
-		foreach (MysteryBoxData.MysteryBoxReward tier in box.m_MysteryBoxReward)
-			total += tier.m_Probability;
+		foreach (T item in items)
+			total += weight(item);
 		int roll = Random.Range(0, total);
-		foreach (MysteryBoxData.MysteryBoxReward tier in box.m_MysteryBoxReward)
+		foreach (T item in items)
 		{
-			roll -= tier.m_Probability;
+			roll -= weight(item);
 			if (roll < 0)
-				return tier;
+				return item;
 		}
-		return box.m_MysteryBoxReward[box.m_MysteryBoxReward.Count - 1];
-	}
-
-	MysteryBoxData.MysteryBoxReward.MysteryBoxRewardData DrawReward(MysteryBoxData.MysteryBoxReward tier)
-	{
-		int total = 0;
-		foreach (MysteryBoxData.MysteryBoxReward.MysteryBoxRewardData reward in tier.m_MysteryBoxRewardData)
-			total += reward.m_Value;
-		int roll = Random.Range(0, total);
-		foreach (MysteryBoxData.MysteryBoxReward.MysteryBoxRewardData reward in tier.m_MysteryBoxRewardData)
-		{
-			roll -= reward.m_Value;
-			if (roll < 0)
-				return reward;
-		}
-		return tier.m_MysteryBoxRewardData[tier.m_MysteryBoxRewardData.Count - 1];
+		return items[items.Count - 1];
 	}
 
 	/// <summary>

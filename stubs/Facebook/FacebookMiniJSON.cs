@@ -5,7 +5,7 @@ namespace Facebook.MiniJSON
 	{
 		public static object Deserialize(string json)
 		{
-			return global::MiniJSON.JsonBridge.Deserialize(json);
+			return global::MiniJSON.Json.Deserialize(json);
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace Facebook.Unity
 	{
 		string rawResult;
 
-		public FacebookResult(string rawResult, string error)
+		public FacebookResult(string rawResult)
 		{
 			this.rawResult = rawResult;
 		}

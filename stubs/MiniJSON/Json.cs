@@ -9,23 +9,10 @@ using System.Text.Json;
 
 namespace MiniJSON
 {
+	/// <summary>The one converter between MiniJSON's object shapes and System.Text.Json.</summary>
 	public static class Json
 	{
 		/// <summary>Objects become Dictionary&lt;string, object&gt;, arrays List&lt;object&gt;, numbers long or double; null for bad JSON.</summary>
-		public static object Deserialize(string json)
-		{
-			return JsonBridge.Deserialize(json);
-		}
-
-		public static string Serialize(object obj)
-		{
-			return JsonBridge.Serialize(obj);
-		}
-	}
-
-	/// <summary>The one converter between MiniJSON's object shapes and System.Text.Json.</summary>
-	internal static class JsonBridge
-	{
 		public static object Deserialize(string json)
 		{
 			if (json == null)

@@ -1,10 +1,9 @@
-// Stand-in for NGUI's UIButton: the sprite it shows when idle and whether it takes taps.
+// Stand-in for NGUI's UIButton: the sprite it shows when idle.
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
 	string mNormalSprite;
-	bool mIsEnabled = true;
 
 	/// <summary>Setting it also shows it on the button's own UISprite, as NGUI does in the normal state.</summary>
 	public string normalSprite
@@ -14,7 +13,7 @@ public class UIButton : MonoBehaviour
 		{
 			mNormalSprite = value;
 			UISprite sprite = GetComponent<UISprite>();
-			if (sprite != null && mIsEnabled)
+			if (sprite != null)
 				sprite.spriteName = value;
 		}
 	}

@@ -78,7 +78,7 @@ public class FacebookSDKManager
 		answer.Add("user_id", LocalUserId);
 		answer.Add("granted_permissions", permissions);
 		if (OnLoginSucceded != null)
-			OnLoginSucceded(new FacebookResult(MiniJSON.Json.Serialize(answer), null));
+			OnLoginSucceded(new FacebookResult(MiniJSON.Json.Serialize(answer)));
 	}
 
 	public bool HasGrantedPublishPermission()
@@ -138,6 +138,6 @@ public class FacebookSDKManager
 		string raw = MiniJSON.Json.Serialize(answer);
 		Debug.Log("Facebook: graph " + query + " -> " + raw);
 		if (OnGraphApiSucceded != null)
-			OnGraphApiSucceded(new FacebookResult(raw, null));
+			OnGraphApiSucceded(new FacebookResult(raw));
 	}
 }

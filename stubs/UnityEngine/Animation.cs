@@ -90,12 +90,12 @@ namespace UnityEngine
 		/// <summary>Sets the curve; a null curve removes it (with its .x/.y/.z parts).</summary>
 		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
 		{
+			string key = Key(relativePath, type, propertyName);
 			if (curve != null)
 			{
-				m_Curves[Key(relativePath, type, propertyName)] = curve;
+				m_Curves[key] = curve;
 				return;
 			}
-			string key = Key(relativePath, type, propertyName);
 			foreach (string k in new List<string>(m_Curves.Keys))
 				if (k == key || k.StartsWith(key + "."))
 					m_Curves.Remove(k);

@@ -23,11 +23,6 @@ namespace UnityEngine
 			get { return s_Objects.ToArray(); }
 		}
 
-		internal static GameObject[] SnapshotObjects()
-		{
-			return s_Objects.ToArray();
-		}
-
 		internal static void Register(GameObject go)
 		{
 			s_Objects.Add(go);

@@ -74,7 +74,7 @@ namespace UnityEngine
 
 		static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject go in EngineLoop.SnapshotObjects())
+			foreach (GameObject go in EngineLoop.AllObjects)
 			{
 				if (!go.activeInHierarchy)
 					continue;
@@ -88,7 +88,7 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			List<T> found = new List<T>();
-			foreach (GameObject go in EngineLoop.SnapshotObjects())
+			foreach (GameObject go in EngineLoop.AllObjects)
 			{
 				if (!go.activeInHierarchy)
 					continue;

@@ -55,7 +55,7 @@ namespace UnityEngine
 			s_Values.Remove(key);
 		}
 
-		/// <summary>Writes every value to FilePath (when set) as {"ints":{..},"floats":{..},"strings":{..}}.</summary>
+		/// <summary>Writes every value to FilePath (when set) as {"ints":{..},"strings":{..}}.</summary>
 		public static void Save()
 		{
 			if (string.IsNullOrEmpty(FilePath))
@@ -68,11 +68,6 @@ namespace UnityEngine
 				foreach (KeyValuePair<string, object> kv in s_Values)
 					if (kv.Value is int)
 						w.WriteNumber(kv.Key, (int)kv.Value);
-				w.WriteEndObject();
-				w.WriteStartObject("floats");
-				foreach (KeyValuePair<string, object> kv in s_Values)
-					if (kv.Value is float)
-						w.WriteNumber(kv.Key, (float)kv.Value);
 				w.WriteEndObject();
 				w.WriteStartObject("strings");
 				foreach (KeyValuePair<string, object> kv in s_Values)
@@ -96,9 +91,6 @@ namespace UnityEngine
 				if (doc.RootElement.TryGetProperty("ints", out section))
 					foreach (JsonProperty p in section.EnumerateObject())
 						s_Values[p.Name] = p.Value.GetInt32();
-				if (doc.RootElement.TryGetProperty("floats", out section))
-					foreach (JsonProperty p in section.EnumerateObject())
-						s_Values[p.Name] = p.Value.GetSingle();
 				if (doc.RootElement.TryGetProperty("strings", out section))
 					foreach (JsonProperty p in section.EnumerateObject())
 						s_Values[p.Name] = p.Value.GetString();

@@ -23,7 +23,6 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
 		static readonly Dictionary<int, Vector4> s_Vectors = new Dictionary<int, Vector4>();
-		static readonly Dictionary<int, float> s_Floats = new Dictionary<int, float>();
 
 		/// <summary>A stable id per property name for the whole run.</summary>
 		public static int PropertyToID(string name)
@@ -51,16 +50,12 @@ namespace UnityEngine
 		internal static void ResetState()
 		{
 			s_Vectors.Clear();
-			s_Floats.Clear();
 		}
 	}
 
-	/// <summary>Keeps its texture, colour and the property values set on it.</summary>
+	/// <summary>Keeps its texture and colour.</summary>
 	public class Material : Object
 	{
-		Dictionary<int, float> m_Floats = new Dictionary<int, float>();
-		Dictionary<int, Vector4> m_Vectors = new Dictionary<int, Vector4>();
-
 		public Texture mainTexture;
 		public Color color = Color.white;
 		public Shader shader;
@@ -77,8 +72,6 @@ namespace UnityEngine
 			shader = source.shader;
 			mainTexture = source.mainTexture;
 			color = source.color;
-			m_Floats = new Dictionary<int, float>(source.m_Floats);
-			m_Vectors = new Dictionary<int, Vector4>(source.m_Vectors);
 		}
 	}
 

@@ -4,7 +4,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static double s_Time;
-		internal static double s_UnscaledTime;
 		static float s_DeltaTime;
 		static float s_UnscaledDeltaTime;
 		static float s_TimeScale = 1f;
@@ -37,14 +36,12 @@ namespace UnityEngine
 			s_UnscaledDeltaTime = dt;
 			s_DeltaTime = dt * s_TimeScale;
 			s_Time += s_DeltaTime;
-			s_UnscaledTime += dt;
 			s_FrameCount++;
 		}
 
 		internal static void ResetState()
 		{
 			s_Time = 0;
-			s_UnscaledTime = 0;
 			s_DeltaTime = 0f;
 			s_UnscaledDeltaTime = 0f;
 			s_TimeScale = 1f;
