@@ -163,18 +163,21 @@ namespace Host
 				var widget = (Component)owner.GetType().GetField(i.field).GetValue(owner);
 				widget.transform.SetParent(((GameObject)owner.GetType().GetField(i.holder).GetValue(owner)).transform);
 			}
+			// The accept button's click type is set in the scene, not by its panel.
+			((LegalAgreementManager)Single(typeof(LegalAgreementManager))).accept_btn.clickType = ClickType.OnClick_Accept;
 			FillPlayerDummies();
 			FillArt();
 			FillIAPItems();
 
 			// The scene holds its panels active, so each wakes at load, managers first and the store's
-			// panel before the screens that read it; the end screen is held inactive until a run ends.
+			// panel before the screens that read it; the end screen and the leaderboard, whose instances
+			// nothing reads before they open, are held inactive until then.
 			// Then they are hidden and GUIManager opens the first screen.
 			var panels = Panels().OrderBy(p => p.GetComponent<StorePanel>() == null).ToList();
 			foreach (var panel in panels)
 				panel.SetActive(false);
 			Root.SetActive(true);
-			foreach (var panel in panels.Where(p => p.GetComponent<EndGamePanel>() == null))
+			foreach (var panel in panels.Where(p => p.GetComponent<EndGamePanel>() == null && p.GetComponent<LeaderBoardPanel>() == null))
 				panel.SetActive(true);
 			foreach (var panel in panels)
 				panel.SetActive(false);
