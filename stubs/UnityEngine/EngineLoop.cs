@@ -243,7 +243,7 @@ namespace UnityEngine
 				|| t == typeof(MonoBehaviour) || t == typeof(ScriptableObject);
 		}
 
-		/// <summary>The most derived method of that name taking no argument or one that accepts arg.</summary>
+		/// <summary>The most derived method of that name taking no argument or one that accepts arg (no value fills no value-type parameter).</summary>
 		internal static MethodInfo Find(Type type, string name, object arg)
 		{
 			Type argType = arg == null ? null : arg.GetType();
@@ -262,7 +262,7 @@ namespace UnityEngine
 					int score = 0;
 					if (ps.Length == 0)
 						score = arg == null ? 3 : 1;
-					else if (ps.Length == 1 && (arg == null || ps[0].ParameterType.IsInstanceOfType(arg)))
+					else if (ps.Length == 1 && (arg == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(arg)))
 						score = arg == null ? 2 : 3;
 					if (score > bestScore)
 					{
@@ -281,10 +281,7 @@ namespace UnityEngine
 			ParameterInfo[] ps = m.GetParameters();
 			object[] args = null;
 			if (ps.Length == 1)
-			{
-				Type pt = ps[0].ParameterType;
-				args = new object[] { arg ?? (pt.IsValueType ? Activator.CreateInstance(pt) : null) };
-			}
+				args = new object[] { arg };
 			return m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 
