@@ -166,6 +166,7 @@ namespace Host
 			// The accept button's click type is set in the scene, not by its panel.
 			((LegalAgreementManager)Single(typeof(LegalAgreementManager))).accept_btn.clickType = ClickType.OnClick_Accept;
 			FillPlayerDummies();
+			FillBikes();
 			FillArt();
 			FillIAPItems();
 
@@ -415,6 +416,24 @@ namespace Host
 				dummies.Add(d);
 			}
 			panel.playerDummies = dummies.ToArray();
+		}
+
+		/// <summary>The runner's bikes, one per BikeType, each with one object, off, in every booster group.</summary>
+		void FillBikes()
+		{
+			var bikes = new List<BikeDummy>();
+			for (var type = BikeType.NONE + 1; type < BikeType.MAX; type++)
+			{
+				var bike = Child(Player, "Bike_" + type).AddComponent<BikeDummy>();
+				bike.bikeType = type;
+				Func<string, GameObject[]> group = name => { var g = Child(bike.gameObject, name); g.SetActive(false); return new[] { g }; };
+				bike.drones = group("Drone");
+				bike.speedBoosters = group("SpeedBooster");
+				bike.headStartBoosters = group("HeadStartBooster");
+				bike.megaHeadStartBoosters = group("MegaHeadStartBooster");
+				bikes.Add(bike);
+			}
+			((PlayerController)Single(typeof(PlayerController))).bikes = bikes.ToArray();
 		}
 
 		/// <summary>Missing art is a blank placeholder; the world's curves and the enemy's hit particles are the scene's settings.</summary>

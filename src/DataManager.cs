@@ -21,6 +21,8 @@ public class DataManager : MonoBehaviour
 	public int AdRemoval;
 
 	private float score;
+	/// <summary>The score multiplier of the player's level for this run: the level plus one, at most 30.</summary>
+	private int levelScoreMult = 1;
 	private float runDistance;
 	private float distanceNoPowerUps;
 	private int lapCount;
@@ -87,15 +89,16 @@ public class DataManager : MonoBehaviour
 		levelCoins = 0;
 		levelPremiumCoins = 0;
 		scoreMult = 1;
+		levelScoreMult = Mathf.Clamp(GetProgressionLevel() + 1, 0, 30);
 		numOfMilestonePowerUpCollected = 0;
 	}
 
-	/// <summary>Moves the run on by metres: raises the run distance and the score (metres times scoreMult).</summary>
+	/// <summary>Moves the run on by metres: raises the run distance and the score (metres times the level's multiplier times scoreMult).</summary>
 	public void AddRunDistance(float metres)
 	{
 		runDistance += metres;
 		distanceNoPowerUps += metres;
-		score += metres * scoreMult;
+		score += metres * levelScoreMult * scoreMult;
 	}
 
 	/// <summary>

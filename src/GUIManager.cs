@@ -228,7 +228,12 @@ public class GUIManager : MonoBehaviour
 		{
 			formerState = guiState;
 		}
-		guiState = state;
+		// The end screen's first opening after a run leaves the state to its OnEnable, whose first-entry
+		// check shows the interstitial before it sets EndGame; back from the store (or open) it is set here.
+		if (state != GUIState.EndGame || guiState == GUIState.Store || newPanel.activeSelf)
+		{
+			guiState = state;
+		}
 
 		if (state == GUIState.InGame)
 		{
@@ -710,6 +715,11 @@ public class GUIManager : MonoBehaviour
 			storeClothsPanel.SetActive(false);
 			storeSecretBoxPanel.SetActive(false);
 			isinClothStore = false;
+			// Back to the revive offer no screen takes the store's place: the run's HUD comes back under it.
+			if (guiState == GUIState.Store && CallBack_Object == revivePanel)
+			{
+				showGUI(GUIState.InGame);
+			}
 		}
 	}
 

@@ -258,6 +258,12 @@ public class GameManager : MonoBehaviour
 		controller._HoverBoard = new GameObject("HoverBoard");
 		controller._HoverBoard.transform.SetParent(player.transform);
 		controller._HoverBoard.SetActive(false);
+		// It rides the selected bike; a bike built here has no booster art, so its groups are empty.
+		BikeDummy bike = new GameObject("Bike").AddComponent<BikeDummy>();
+		bike.transform.SetParent(player.transform);
+		bike.bikeType = CharacterManager.instance.CurrentSelBike;
+		bike.drones = bike.speedBoosters = bike.headStartBoosters = bike.megaHeadStartBoosters = new GameObject[0];
+		controller.bikes = new BikeDummy[] { bike };
 		Debug.Log("Player built for " + CharacterManager.instance.CurrentSelChar);
 	}
 
@@ -478,6 +484,7 @@ public class GameManager : MonoBehaviour
 			GUIManager.ispopupOn = false;
 			pauseGame(false, true, false);
 			activatePowerUp(GetFreePowerUp());
+			GUIManager.instance.ShowStartupPowerUp();
 		}
 		else if (placement == AdMonetizationVariables.FREE_TOKENS_STORE)
 		{

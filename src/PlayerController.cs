@@ -18,6 +18,8 @@ public class PlayerController : MonoBehaviour
 	public float speedBoostFactor = 1.5f;
 	public PlayerAnimation playerAnimation;
 	public GameObject _HoverBoard;
+	/// <summary>The runner's bikes, one per BikeType; it rides the selected one (GetBike).</summary>
+	public BikeDummy[] bikes = new BikeDummy[0];
 	public ParticleSystem[] particleEffects = new ParticleSystem[0];
 
 	/// <summary>Raised with true (right) or false (left) when the player strafes during a jetpack flight.</summary>
@@ -59,6 +61,17 @@ public class PlayerController : MonoBehaviour
 		if (powerUps.IsPowerUpActive(PowerUpTypes.SpeedIncrease))
 			return forwardSpeed * speedBoostFactor;
 		return forwardSpeed;
+	}
+
+	/// <summary>The bike the runner rides: CharacterManager's current bike, as the end screen's dummy shows it.</summary>
+	public BikeDummy GetBike()
+	{
+		for (int i = 0; i < bikes.Length; i++)
+		{
+			if (bikes[i].bikeType == CharacterManager.instance.CurrentSelBike)
+				return bikes[i];
+		}
+		return null;
 	}
 
 	public void ActivateHoverBoard(bool active)

@@ -5,7 +5,9 @@ using UnityEngine;
 /// Runs the power-ups of a run. Normal power-ups (magnet, shield, speed, coin doubler, jetpack)
 /// last their upgraded duration from UpgradeData; one special power-up at a time (head start,
 /// mega head start, hoverboard) lasts its own duration. The score booster doubles the score
-/// multiplier for the rest of the run. Timers run only while the run moves.
+/// multiplier for the rest of the run. Timers run only while the run moves. The runner's bike
+/// shows the boosters of the running power-ups: head-start, mega-head-start and speed boosters, and
+/// its drones in a jetpack flight.
 /// </summary>
 public class PowerUpManager : MonoBehaviour
 {
@@ -70,6 +72,7 @@ public class PowerUpManager : MonoBehaviour
 				break;
 		}
 		activeSpecialPowerUp = type;
+		SwitchBikeBoosters(type, PowerUpTypes.None, true);
 		Debug.Log("Special power-up started: " + type + " for " + specialPowerUpTimeLeft + " s");
 	}
 
@@ -79,6 +82,7 @@ public class PowerUpManager : MonoBehaviour
 			return;
 		if (activeSpecialPowerUp == SpecialPowerUpTypes.HoverBoard)
 			PlayerController.instance.ActivateHoverBoard(false);
+		SwitchBikeBoosters(activeSpecialPowerUp, PowerUpTypes.None, false);
 		Debug.Log("Special power-up ended: " + activeSpecialPowerUp);
 		activeSpecialPowerUp = SpecialPowerUpTypes.None;
 		specialPowerUpTimeLeft = 0f;
@@ -92,13 +96,17 @@ public class PowerUpManager : MonoBehaviour
 			return;
 		float duration = UpgradeData.instance.upgradeDataItem[upgradeIndex].getDuration();
 		activePowerUps[Effect(type)] = duration;
+		SwitchBikeBoosters(SpecialPowerUpTypes.None, Effect(type), true);
 		Debug.Log("Power-up started: " + Effect(type) + " for " + duration + " s");
 	}
 
 	public void DeactivatePowerUp(PowerUpTypes type)
 	{
 		if (activePowerUps.Remove(Effect(type)))
+		{
+			SwitchBikeBoosters(SpecialPowerUpTypes.None, Effect(type), false);
 			Debug.Log("Power-up ended: " + Effect(type));
+		}
 	}
 
 	public bool IsPowerUpActive(PowerUpTypes type)
@@ -119,8 +127,23 @@ public class PowerUpManager : MonoBehaviour
 	/// <summary>Ends every power-up (run start and end).</summary>
 	public void DeactivateAll()
 	{
-		activePowerUps.Clear();
+		foreach (PowerUpTypes type in new List<PowerUpTypes>(activePowerUps.Keys))
+			DeactivatePowerUp(type);
 		DeactivateSpecialPowerUp();
+	}
+
+	/// <summary>Switches the boosters of a power-up on the runner's bike; other power-ups have none.</summary>
+	private void SwitchBikeBoosters(SpecialPowerUpTypes special, PowerUpTypes type, bool on)
+	{
+		BikeDummy bike = PlayerController.instance.GetBike();
+		if (special == SpecialPowerUpTypes.HeadStart)
+			bike.ActivateHeadStart(on);
+		else if (special == SpecialPowerUpTypes.MegaHeadStart)
+			bike.ActivateMegaHeadStart(on);
+		else if (type == PowerUpTypes.SpeedIncrease)
+			bike.ActivateSpeedBoost(on);
+		else if (type == PowerUpTypes.JetPack)
+			bike.ActivateDrones(on);
 	}
 
 	/// <summary>The coin doubler is one effect, whether picked up (ScoreMultiplier) or used from the inventory (DoubleCoin).</summary>

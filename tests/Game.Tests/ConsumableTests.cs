@@ -48,6 +48,33 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void RunnersBikeSwitchesTheBoostersOfItsPowerUps()
+		{
+			Data.UpdateMegaHeadStartCount(1);
+			Data.UpdateHeadStartCount(1);
+			StartRun();
+			BikeDummy bike = PlayerController.instance.GetBike();
+			Assert.Equal(CharacterManager.instance.CurrentSelBike, bike.bikeType);
+			scene.Click("ActivateMegaHeadStart");
+			Assert.True(bike.megaHeadStartBoosters[0].activeSelf);
+			scene.Touch("JetPack");
+			Assert.False(bike.megaHeadStartBoosters[0].activeSelf);
+			Assert.True(bike.drones[0].activeSelf);
+			scene.Touch("SpeedBoost");
+			Assert.True(bike.speedBoosters[0].activeSelf);
+			scene.Click("Pause");
+			scene.Click("MainMenuPopUp");
+			scene.Click("MainMenuRestart");
+			Assert.False(bike.drones[0].activeSelf);
+			Assert.False(bike.speedBoosters[0].activeSelf);
+			scene.Click("PlaceholderTutorial");
+			scene.Click("ActivateHeadStart");
+			Assert.True(bike.headStartBoosters[0].activeSelf);
+			scene.Wait(PowerUps.headStartDuration + 1);
+			Assert.False(bike.headStartBoosters[0].activeSelf);
+		}
+
+		[Fact]
 		public void HeadStartWithNoneLeavesTheRun()
 		{
 			StartRun();
@@ -96,13 +123,16 @@ namespace Game.Tests
 		public void FreePowerUpChoiceIsGrantedAfterTheVideo()
 		{
 			GameManager.instance.Free_PowerUp_count = 1;
+			Data.UpdateHeadStartCount(1);
 			StartRun();
 			Assert.True(GUIManager.instance.freePowerUpPopup.activeSelf);
 			Assert.True(GameManager.instance._gamePaused);
+			Assert.False(GUIManager.instance.inGameRightPanel_HeadStart.activeSelf);
 			scene.Click("OnClickMagnet_btn");
 			Assert.False(GUIManager.instance.freePowerUpPopup.activeSelf);
 			Assert.False(GameManager.instance._gamePaused);
 			Assert.True(PowerUps.IsPowerUpActive(PowerUpTypes.CoinMagnet));
+			Assert.True(GUIManager.instance.inGameRightPanel_HeadStart.activeSelf);
 			scene.Click("Restart");
 			Assert.False(GameManager.instance._gamePaused);
 		}

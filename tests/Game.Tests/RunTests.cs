@@ -39,6 +39,14 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ScoreGrowsByTheLevelsMultiplier()
+		{
+			PlayerPrefs.SetInt("ProgressionLevel", 9);
+			Play(2);
+			Assert.InRange((float)Score() / DataManager.instance.GetRunOnlyDistance(), 10f, 10.3f);
+		}
+
+		[Fact]
 		public void PlayDoesNothingWhileAPopupIsOn()
 		{
 			Accept();
@@ -121,6 +129,11 @@ namespace Game.Tests
 			Assert.True(Gui.storePanel.activeSelf);
 			scene.Click("BackFromStore");
 			Assert.True(Gui.revivePanel.activeSelf);
+			Assert.True(Gui.hudPanel.activeSelf);
+			scene.Click("ReviveYes");
+			Assert.True(Gui.storePanel.activeSelf);
+			scene.Click("BackFromStore");
+			Assert.True(Gui.revivePanel.activeSelf);
 			scene.Click("ReviveWatchVideo");
 			Assert.Contains("Revived by video", Printed());
 			Assert.True(GameManager.instance.IsRunMoving());
@@ -141,7 +154,12 @@ namespace Game.Tests
 		{
 			Play(2);
 			scene.Touch("Token");
-			DataManager.instance.levelCoins = 50;
+			scene.Touch("JetPack");
+			int early = DataManager.instance.levelCoins;
+			scene.Wait(6);
+			int coins = DataManager.instance.levelCoins;
+			Assert.True(early < coins);
+			Assert.Equal(FlyCoinsManager.instance.totalCoinGroupsToSpawn * FlyCoinsManager.instance.coinsPerGroup, coins);
 			scene.Touch("RedProjectile");
 			int score = Score();
 			scene.Click("ReviveNo");
@@ -149,16 +167,29 @@ namespace Game.Tests
 			Assert.True(panel.gameObject.activeSelf);
 			Assert.Equal(score.ToString(), Gui.endGameScore.text);
 			Assert.Equal(score.ToString(), panel.Player_HighScore.text);
-			Assert.Equal("50", Gui.endGameCoins.text);
+			Assert.Equal(coins.ToString(), Gui.endGameCoins.text);
 			Assert.Equal("1", Gui.endGameTokens.text);
 			Assert.Equal(CharacterManager.instance.CurrentSelChar, panel.playerDummies.Single(d => d.gameObject.activeSelf).characterType);
 			scene.Frames(2);
 			Assert.True(panel.DoubleCoin.gameObject.activeSelf);
 			scene.Click("DoubleCoinEndGame");
 			scene.Wait(2);
-			Assert.Equal("100", Gui.endGameCoins.text);
-			Assert.Equal(100, DataManager.instance.GetTotalCoins());
-			Assert.Equal("100", panel.CurrentCoins.text);
+			Assert.Equal((2 * coins).ToString(), Gui.endGameCoins.text);
+			Assert.Equal(2 * coins, DataManager.instance.GetTotalCoins());
+			Assert.Equal((2 * coins).ToString(), panel.CurrentCoins.text);
+		}
+
+		[Fact]
+		public void EndScreenShowsTheInterstitialOnItsFirstOpeningOnly()
+		{
+			Play(1);
+			scene.Touch("RedProjectile");
+			scene.Click("ReviveNo");
+			Assert.Contains("interstitial RESULT_SCREEN", Printed());
+			scene.Click("StoreFromEndGameScreen");
+			scene.Click("BackFromStore");
+			Assert.True(Gui.endGamePanel.activeSelf);
+			Assert.DoesNotContain("interstitial RESULT_SCREEN", Printed());
 		}
 
 		[Fact]
