@@ -62,7 +62,10 @@ namespace Host
 		public GameObject World { get; private set; }
 		public GameObject Player { get; private set; }
 
-		/// <summary>Builds a fresh scene; PlayerPrefs come from prefsPath when given, else start empty.</summary>
+		/// <summary>
+		/// Builds a fresh scene; PlayerPrefs come from prefsPath when given, and the leaderboard server's
+		/// scores from leaderboard.json beside it, else both start empty.
+		/// </summary>
 		public static Scene Build(string prefsPath = null)
 		{
 			EngineLoop.Reset();
@@ -71,6 +74,8 @@ namespace Host
 			IAPManager.Reset();
 			FacebookSDKManager.Reset();
 			LeaderboardServer.Reset();
+			if (prefsPath != null)
+				LeaderboardServer.Load(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(prefsPath)), "leaderboard.json"));
 			LeaderboardServer.Register();
 			var scene = new Scene();
 			scene.Create();

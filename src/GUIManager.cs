@@ -240,6 +240,8 @@ public class GUIManager : MonoBehaviour
 		}
 
 		hudPanel.SetActive(state == GUIState.InGame || state == GUIState.Pause);
+		// The festival gift shows over the main menu until it is claimed.
+		diwaliRewardsPanel.SetActive(state == GUIState.MainMenu && PlayerPrefs.GetInt("DiwaliRewardClaimed") == 0);
 		if (state == GUIState.EndGame)
 		{
 			ShowRunResults();

@@ -115,6 +115,8 @@ public class StoreData : MonoBehaviour
 		if (paid)
 		{
 			grant();
+			// A bought starter pack leaves the store's offer.
+			StorePanel.instance.UpdateStarterPack();
 		}
 	}
 }

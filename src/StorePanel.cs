@@ -252,6 +252,7 @@ public class StorePanel : MonoBehaviour
 		FbLoginbtn.clickType = StoreEventType.FacebookLogin;
 
 		UpdateFbButton();
+		UpdateStarterPack();
 
 		// Once the reward has been claimed, the login object is destroyed. Later code that calls
 		// SetActive on FbLogin without a null check depends on that never happening before it

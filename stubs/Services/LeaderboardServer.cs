@@ -1,14 +1,16 @@
-// Stand-in for the game's leaderboard server: in-process, reached through the WWW stand-in, keeps submitted scores in memory.
+// Stand-in for the game's leaderboard server: in-process, reached through the WWW stand-in, keeps submitted scores (in a JSON file when the host names one).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text;
 
 /// <summary>
 /// Answers LeaderBoardManager's three requests from the scores submitted to it, per game id and
 /// user. The global board ranks each user's best score; the weekly and daily boards rank the best
-/// score submitted since the start of the current week (Monday, UTC) or day.
+/// score submitted since the start of the current week (Monday, UTC) or day. The submissions are
+/// kept in the file that Load names, so a second start finds them; without one, in memory only.
 /// </summary>
 public static class LeaderboardServer
 {
@@ -39,6 +41,9 @@ public static class LeaderboardServer
 	}
 
 	static Dictionary<string, Dictionary<string, Player>> games = new Dictionary<string, Dictionary<string, Player>>();
+	/// <summary>Every submission as received, with its time: what the file holds.</summary>
+	static List<object> submissions = new List<object>();
+	static string filePath;
 
 	/// <summary>Registers the three routes with the WWW stand-in.</summary>
 	public static void Register()
@@ -48,25 +53,47 @@ public static class LeaderboardServer
 		UnityEngine.WWW.Route(LeaderboardUrl, GetLeaderboard);
 	}
 
-	/// <summary>Forgets every submitted score.</summary>
+	/// <summary>Forgets every submitted score and the file.</summary>
 	public static void Reset()
 	{
 		games.Clear();
+		submissions.Clear();
+		filePath = null;
+	}
+
+	/// <summary>Starts from the submissions kept in the JSON file at path, if it exists; new ones are written there.</summary>
+	public static void Load(string path)
+	{
+		Reset();
+		filePath = path;
+		if (File.Exists(path))
+			foreach (object submission in (List<object>)MiniJSON.Json.Deserialize(File.ReadAllText(path)))
+				Add((Dictionary<string, object>)submission);
 	}
 
 	/// <summary>Body: CryptoUtil-encrypted JSON {id, gameId, point, userDetail}.</summary>
 	static string SubmitScore(string url, byte[] postData)
 	{
 		Dictionary<string, object> request = (Dictionary<string, object>)MiniJSON.Json.Deserialize(CryptoUtil.DecryptData(Encoding.UTF8.GetString(postData)));
+		request["time"] = DateTime.UtcNow.ToString("o", CultureInfo.InvariantCulture);
+		Add(request);
+		if (filePath != null)
+			File.WriteAllText(filePath, MiniJSON.Json.Serialize(submissions));
+		return Answer(new Dictionary<string, object>());
+	}
+
+	/// <summary>A submission {id, gameId, point, userDetail, time}: the user's score, and the user detail when sent.</summary>
+	static void Add(Dictionary<string, object> request)
+	{
 		Player player = GetPlayer(request["gameId"].ToString(), request["id"].ToString());
 		Dictionary<string, object> userDetail = request.ContainsKey("userDetail") ? request["userDetail"] as Dictionary<string, object> : null;
 		if (userDetail != null)
 			player.userDetail = userDetail;
 		Submission submission = new Submission();
 		submission.point = int.Parse(request["point"].ToString(), CultureInfo.InvariantCulture);
-		submission.time = DateTime.UtcNow;
+		submission.time = DateTime.Parse(request["time"].ToString(), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
 		player.submissions.Add(submission);
-		return Answer(new Dictionary<string, object>());
+		submissions.Add(request);
 	}
 
 	/// <summary>Body: JSON {id, gameId, count, lbType: ["global", "weekly" | "daily"]}; each asked board holds its top count rows.</summary>

@@ -62,6 +62,8 @@ namespace Game.Tests
 		public void FestivalGiftGivesFiveRewards()
 		{
 			Accept();
+			Assert.True(Gui.diwaliRewardsPanel.activeSelf);
+			Assert.True(Gui.mainMenuPanel.activeSelf);
 			scene.Click("DiwaliRewardClaim");
 			Assert.Equal(1, PlayerPrefs.GetInt("DiwaliRewardClaimed"));
 			int before = Held();

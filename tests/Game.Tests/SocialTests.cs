@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -58,6 +59,30 @@ namespace Game.Tests
 			Assert.True(GUIManager.instance.faceBookRewardsPopup.activeSelf);
 			scene.Click("FreeFaceBookRewardOk_btn");
 			Assert.False(GUIManager.instance.faceBookRewardsPopup.activeSelf);
+		}
+
+		[Fact]
+		public void PostedScoreIsOnTheBoardAtTheNextStart()
+		{
+			string folder = Directory.CreateTempSubdirectory().FullName;
+			try
+			{
+				foreach (int unsubmitted in new[] { 300, 0 })
+				{
+					var start = Host.Scene.Build(Path.Combine(folder, "prefs.json"));
+					start.Frames(2);
+					PlayerPrefs.SetInt("UnsubmittedHighScore", unsubmitted);
+					start.Click("OnClick_Accept");
+					start.Click("Leaderboards");
+					start.Click("ShowLeaderboard");
+					start.Frames(3);
+				}
+				Assert.Equal("Player 300 1", Rows(Board.friendList_Grid));
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
 		}
 
 		[Fact]

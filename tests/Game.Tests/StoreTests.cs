@@ -91,6 +91,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheUpgradesScreenShowsTheRowsAndTheCoins()
+		{
+			Accept();
+			PlayerPrefs.SetInt("TotalCoins", 1200);
+			scene.Click("Upgrades");
+			scene.Click("Upgrade2");
+			string shown = scene.Show();
+			Assert.Contains("Upgrade2Level: Shield 1/5", shown);
+			Assert.Contains("Upgrade2Cost: 1000", shown);
+			Assert.Contains("Upgrade5Cost: 750", shown);
+			Assert.Contains("coinsLabel: 700", shown);
+		}
+
+		[Fact]
 		public void AnUnpaidPurchaseGrantsNothingAndUnblocks()
 		{
 			OpenStore(0, "StoreNaans");
@@ -126,6 +140,24 @@ namespace Game.Tests
 			PlayerPrefs.DeleteKey("AdRemoval");
 			scene.Click("RestorePurchase");
 			Assert.Equal(1, Data.getAdRemoval());
+		}
+
+		[Fact]
+		public void TheStarterPackOfferLeavesOnceBought()
+		{
+			GameObject offer = StorePanel.instance.starterpackobj;
+			Data.StarterPackPurchased = true;
+			OpenStore(0, "StoreNaans");
+			Assert.False(offer.activeSelf);
+			scene.Click("BackFromStore");
+			Data.StarterPackPurchased = false;
+			scene.Click("Store");
+			Assert.True(offer.activeSelf);
+			IAPManager.AnswerPaid = true;
+			scene.Click("BuyStarterpack");
+			scene.Wait(IAPManager.AnswerDelay);
+			Assert.Equal(10000, Data.GetTotalCoins());
+			Assert.False(offer.activeSelf);
 		}
 
 		[Fact]
