@@ -47,6 +47,15 @@ namespace Host
 						else
 							Console.WriteLine("network takes on or off");
 						break;
+					case "focus":
+						if (arg == "on" || arg == "off")
+						{
+							EngineLoop.Focus(arg == "on");
+							scene.Frames(1);
+						}
+						else
+							Console.WriteLine("focus takes on or off");
+						break;
 					case "show":
 						Console.Write(scene.Show());
 						break;

@@ -146,25 +146,36 @@ namespace Host
 			gui.inGameRightPanel_HeadStart = right.BtnHeadStart.gameObject;
 			gui.inGameRightPanel_MegaHeadStart = right.BtnMegaHeadStart.gameObject;
 			gui.inGameRightPanel_ScoreBooster = right.BtnScoreBooster.gameObject;
-			gui.inGameRightPanel_Hoverboard = right.hoverBoardButton;
 			foreach (var b in Buttons)
 			{
-				var panel = (GameObject)typeof(GUIManager).GetField(b.field).GetValue(gui);
+				var panel = FieldObject(b.field);
 				foreach (var click in b.clicks.Split(' '))
 				{
 					var button = Child(panel, click);
-					button.AddComponent<GUIClickEventReceiver>().clickType = (ClickType)Enum.Parse(typeof(ClickType), click);
+					SetClick(button, click);
 					Decorate(button);
+					foreach (var p in PopupTexts.Where(p => p.click == click))
+					{
+						var texts = typeof(StoreEventListener).GetField(p.texts).GetValue(button.GetComponent<StoreEventListener>());
+						foreach (var label in texts.GetType().GetFields())
+							((Component)label.GetValue(texts)).transform.SetParent(FieldObject(p.popup).transform);
+					}
 				}
 			}
 			foreach (var i in Inside)
+				FieldObject(i.type + "." + i.field).transform.SetParent(FieldObject(i.type + "." + i.holder).transform);
+			foreach (var c in ClickTypes)
+				SetClick(FieldObject(c.type + "." + c.field), c.click);
+			foreach (var h in Hooks)
 			{
-				var owner = Single(Find(i.type));
-				var widget = (Component)owner.GetType().GetField(i.field).GetValue(owner);
-				widget.transform.SetParent(((GameObject)owner.GetType().GetField(i.holder).GetValue(owner)).transform);
+				var button = FieldObject(h.type + "." + h.field);
+				(button.GetComponent<UIButton>() ?? button.AddComponent<UIButton>()).onClick.Add(new EventDelegate((MonoBehaviour)Single(Find(h.type)), h.method));
 			}
-			// The accept button's click type is set in the scene, not by its panel.
-			((LegalAgreementManager)Single(typeof(LegalAgreementManager))).accept_btn.clickType = ClickType.OnClick_Accept;
+			foreach (var v in Values)
+			{
+				var owner = Single(Find(v.type));
+				owner.GetType().GetField(v.field).SetValue(owner, v.value);
+			}
 			FillPlayerDummies();
 			FillArt();
 			FillIAPItems();
@@ -181,6 +192,34 @@ namespace Host
 				panel.SetActive(true);
 			foreach (var panel in panels)
 				panel.SetActive(false);
+		}
+
+		/// <summary>The object that a GUIManager field names, or "Type.field" on that type's one component.</summary>
+		GameObject FieldObject(string path)
+		{
+			var dot = path.IndexOf('.');
+			var owner = dot < 0 ? Single(typeof(GUIManager)) : Single(Find(path.Substring(0, dot)));
+			var value = owner.GetType().GetField(path.Substring(dot + 1)).GetValue(owner);
+			return value as GameObject ?? ((Component)value).gameObject;
+		}
+
+		/// <summary>Gives the button the receiver of that ClickType, or the listener of that StoreEventType with its popup texts.</summary>
+		void SetClick(GameObject button, string click)
+		{
+			ClickType clickType;
+			var listener = button.GetComponent<StoreEventListener>();
+			if (listener == null && Enum.TryParse(click, out clickType))
+			{
+				(button.GetComponent<GUIClickEventReceiver>() ?? button.AddComponent<GUIClickEventReceiver>()).clickType = clickType;
+				return;
+			}
+			if (listener == null)
+			{
+				listener = button.AddComponent<StoreEventListener>();
+				// Past the depth limit, only its serializable texts are filled.
+				Wire(listener, 4);
+			}
+			listener.clickType = (StoreEventType)Enum.Parse(typeof(StoreEventType), click);
 		}
 
 		static Type Find(string name)
@@ -276,10 +315,13 @@ namespace Host
 			("profileObject", "LeaderBoardProfile"),
 		};
 
-		/// <summary>The buttons that the scene gives a screen or popup whose own code sets none.</summary>
+		/// <summary>
+		/// The buttons that the scene gives a screen or popup whose own code sets none: a GUIManager field
+		/// or "Type.field" of a panel, and its buttons' ClickTypes or StoreEventTypes.
+		/// </summary>
 		static readonly (string field, string clicks)[] Buttons =
 		{
-			("mainMenuPanel", "PlaceholderTutorial Store Missions Upgrades CharacterSelection Settings Leaderboards Achievements GPGSPanelOpen FreeCoins OnClickFreeSpin DailyChallengeClick WeeklyChallenge MainMemuLeft QuitMenuPopUp"),
+			("mainMenuPanel", "PlaceholderTutorial Store Missions Upgrades CharacterSelection Settings Leaderboards Achievements GPGSPanelOpen FreeCoins OnClickFreeSpin DailyChallengeClick WeeklyChallengeFacebookPopup MainMemuLeft QuitMenuPopUp OnClickSpecialPowerUpPanel OnClickMoreGames"),
 			("hudPanel", "Pause"),
 			("pausePanel", "Resume MainMenuPopUp Pause_Settings"),
 			("revivePanel", "Revive ReviveWatchVideo ReviveNo"),
@@ -302,6 +344,46 @@ namespace Host
 			("feedbackConfirmationPopup", "FeedbackConf_No"),
 			("mysteryBoxTimerPopup", "mysteryBoxTimerPopupDisable"),
 			("buyMoreCoinsPopup", "PopUpToStoreNaans DisablePopup"),
+			("buyMoreCurrencyPopup", "DisablePopup"),
+			("mysteryBoxRewardPanel", "CloseMysteryBoxReward"),
+			("storePowerUpsPanel", "BuyHoverBoards"),
+			("storeFreeCoinsPanel", "PopupCoinPack4"),
+			("IAPPopup", "BuyCoinPack1 DisablePopup"),
+			("StorePanel.starterpackobj", "BuyStarterpack"),
+			("MainMenuPanel.starterPack", "BuyStarterpack"),
+			("LegalAgreementManager.popup_Eula", "OnClick_EulaOkBtn OnClick_AgreementBack"),
+		};
+
+		/// <summary>Store buttons whose listener's popup texts stand inside the popup that it opens: click type, texts field, popup.</summary>
+		static readonly (string click, string texts, string popup)[] PopupTexts =
+		{
+			("PopupCoinPack4", "storeDialogPopup", "IAPPopup"),
+		};
+
+		/// <summary>The click types set in the scene on a panel's own buttons: panel type, button field, ClickType or StoreEventType.</summary>
+		static readonly (string type, string field, string click)[] ClickTypes =
+		{
+			("LegalAgreementManager", "accept_btn", "OnClick_Accept"),
+			("InGameRightPanel", "hoverBoardButton", "ActivateHoverBoard"),
+			("EndGamePanel", "FBLogin_Btn", "FacebookLogin"),
+			("StorePanel", "BuyRevive", "BuyRevive"),
+			("StorePanel", "VideoAd", "VideoAd"),
+		};
+
+		/// <summary>NGUI buttons whose On Click list runs a method of their panel: panel type, button field, method.</summary>
+		static readonly (string type, string field, string method)[] Hooks =
+		{
+			("StorePanel", "WatchVideo_Btn", "WatchAd"),
+			("LeaderBoardPanel", "friendsTab_Tex", "FacebookLeaderboardTab"),
+			("LeaderBoardPanel", "globalTab_Tex", "GlobalLeaderboardTab"),
+			("LeaderBoardPanel", "weeklyTab_Tex", "WeeklyLeaderboardTab"),
+		};
+
+		/// <summary>Texts set in the inspector: type, field, value.</summary>
+		static readonly (string type, string field, string value)[] Values =
+		{
+			("GameManager", "FShareLink", "https://play.google.com/store/apps/details?id=com.ralletec.golmaaljunior"),
+			("GameManager", "FShareImage", "https://www.publisher.example/icon.png"),
 		};
 
 		/// <summary>Widgets that stand inside another object of their panel: panel type, widget field, holder field.</summary>
@@ -309,10 +391,13 @@ namespace Host
 		{
 			("FreeSpinPanel", "rewardLabel", "rewardPanel"), ("FreeSpinPanel", "rewardContinueButton", "rewardPanel"),
 			("MysteryBox", "rewardLabel", "rewardPanel"), ("MysteryBox", "closeButton", "rewardPanel"), ("MysteryBox", "openButton", "closedBox"),
+			("StorePanel", "FbLoginbtn", "FbLogin"),
+			("LeaderBoardPanel", "friendList_Grid", "friendsLeaderboard"), ("LeaderBoardPanel", "globalList_Grid", "globalLeaderboard"),
+			("LeaderBoardPanel", "weeklyList_Grid", "weeklyLeaderboard"),
 		};
 
 		/// <summary>GUIManager's in-game widgets stand on the HUD.</summary>
-		static readonly string[] OnHud = { "inGameScore", "inGameDistance", "missionNotificationText" };
+		static readonly string[] OnHud = { "inGameScore", "inGameDistance", "missionNotificationText", "inGameRightPanel_Hoverboard" };
 
 		/// <summary>Panels that stand as children of a screen: the screen's field and the panel's component.</summary>
 		static readonly (string field, string type)[] SubPanels =
@@ -502,15 +587,17 @@ namespace Host
 			return true;
 		}
 
-		/// <summary>The named object reaches the runner (out of the pool if it went back) and the player's collider enters its trigger.</summary>
+		/// <summary>The named object reaches the runner (out of the pool if it went back) and the current player's collider enters its trigger.</summary>
 		public bool Touch(string name)
 		{
 			var target = World.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
 			if (target == null)
 				return false;
-			target.transform.position = Player.transform.position + Vector3.forward;
+			// The current runner: a character change builds a new one.
+			var player = PlayerController.instance.gameObject;
+			target.transform.position = player.transform.position + Vector3.forward;
 			target.SetActive(true);
-			target.SendMessage("OnTriggerEnter", Player.GetComponent<Collider>());
+			target.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
 			Frames(1);
 			return true;
 		}
@@ -529,7 +616,7 @@ namespace Host
 			return false;
 		}
 
-		/// <summary>The renderer's part: each active panel with its visible labels and sprites.</summary>
+		/// <summary>The renderer's part: each active panel with its visible labels and sprites, and its buttons (hooked NGUI buttons by name).</summary>
 		public string Show()
 		{
 			var sb = new StringBuilder();
@@ -547,7 +634,8 @@ namespace Host
 						sb.AppendLine("  " + w.name + " (sprite " + sprite.spriteName + ")");
 				}
 				var buttons = panel.GetComponentsInChildren<GUIClickEventReceiver>(false).Where(b => b.clickType != ClickType.NONE).Select(b => b.clickType.ToString())
-					.Concat(panel.GetComponentsInChildren<StoreEventListener>(false).Where(b => b.clickType != StoreEventType.None).Select(b => b.clickType.ToString())).Distinct();
+					.Concat(panel.GetComponentsInChildren<StoreEventListener>(false).Where(b => b.clickType != StoreEventType.None).Select(b => b.clickType.ToString()))
+					.Concat(panel.GetComponentsInChildren<UIButton>(false).Where(b => b.onClick.Count > 0).Select(b => b.name)).Distinct();
 				if (buttons.Any())
 					sb.AppendLine("  buttons: " + string.Join(", ", buttons));
 			}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's player loop (no engine here): the frame step, activation messages, destruction.
+// Stand-in for the Unity engine's player loop (no engine here): the frame step, activation and focus messages, destruction.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -101,6 +101,14 @@ namespace UnityEngine
 				s_InStep = false;
 				s_InEndOfFrame = false;
 			}
+		}
+
+		/// <summary>The application gains or loses focus: OnApplicationFocus goes to every active and enabled behaviour.</summary>
+		public static void Focus(bool hasFocus)
+		{
+			foreach (MonoBehaviour b in s_Behaviours.ToArray())
+				if (!b.m_Destroyed && b.m_EnabledState)
+					Messages.Send(b, "OnApplicationFocus", hasFocus);
 		}
 
 		// ---- Activation ----------------------------------------------------------------

@@ -80,6 +80,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TouchReachesTheRunnerOfTheNewCharacter()
+		{
+			Characters.SetCharacterUnlocked(CharacterType.Madhav);
+			Accept();
+			scene.Click("CharacterSelection");
+			scene.Click("OnClickWarrior_Purchase");
+			scene.Click("BackFromCharacterSelection");
+			scene.Click("PlaceholderTutorial");
+			scene.Touch("Token");
+			Assert.Equal(1, DataManager.instance.GetReviveCount());
+		}
+
+		[Fact]
 		public void PurchaseButtonsActOnTheirOwnCharacter()
 		{
 			Accept();

@@ -74,6 +74,9 @@ namespace Game.Tests
 			Assert.False(Right.hoverBoardButton.GetComponent<BoxCollider>().enabled);
 			scene.Wait(6);
 			Assert.True(Right.hoverBoardButton.GetComponent<BoxCollider>().enabled);
+			Assert.True(Right.hoverBoardButton.activeInHierarchy);
+			scene.Click("ActivateHoverBoard");
+			Assert.Equal(0, Data.GetHoverBoardCount());
 		}
 
 		[Fact]

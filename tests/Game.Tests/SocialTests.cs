@@ -42,11 +42,14 @@ namespace Game.Tests
 			OpenLeaderboard(300);
 			Assert.Equal("Ann 500 1,Player 300 2", Rows(Board.friendList_Grid));
 			Assert.Equal(500, DataManager.instance.GetNextFriendsScore());
-			Board.GlobalLeaderboardTab();
+			scene.Click("globalTab_Tex");
 			scene.Frames(3);
-			Assert.Equal("Stranger 900 1,Ann 500 2,Player 300 3", Rows(Board.globalList_Grid));
-			Board.WeeklyLeaderboardTab();
-			Assert.Equal(Rows(Board.globalList_Grid), Rows(Board.weeklyList_Grid));
+			var global = Rows(Board.globalList_Grid);
+			Assert.Equal("Stranger 900 1,Ann 500 2,Player 300 3", global);
+			Assert.Equal("", Rows(Board.friendList_Grid));
+			scene.Click("weeklyTab_Tex");
+			Assert.Equal(global, Rows(Board.weeklyList_Grid));
+			Assert.Equal("", Rows(Board.globalList_Grid));
 		}
 
 		[Fact]
@@ -142,6 +145,7 @@ namespace Game.Tests
 			Assert.Equal(0, DataManager.instance.GetTotalCoins());
 			scene.Click("FbLoginbtn");
 			Assert.True(StorePanel.instance.IsFBClaimed());
+			scene.Click("FbLoginbtn");
 			Assert.Equal(500, DataManager.instance.GetTotalCoins());
 			scene.Click("FacebookLike");
 			scene.Click("FacebookLike");

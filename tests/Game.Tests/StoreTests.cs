@@ -151,7 +151,7 @@ namespace Game.Tests
 			OpenStore(0, "StoreNaans");
 			Assert.Equal("5000", StorePanel.instance.IAPItems[8].quantityLabels[0].text);
 			Assert.Equal("$0.99", StorePanel.instance.PouchPrice.text);
-			StorePanel.instance.WatchAd();
+			Assert.True(scene.Click("WatchVideo_Btn"));
 			scene.Wait(1f);
 			Assert.Equal(2, Data.GetReviveCount());
 			Assert.Equal("2", StorePanel.instance.CurrentPremiumCoins.text);
