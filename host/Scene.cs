@@ -385,10 +385,10 @@ namespace Host
 			("LeaderBoardPanel", "weeklyTab_Tex", "WeeklyLeaderboardTab"),
 		};
 
-		/// <summary>Texts set in the inspector: type, field, value.</summary>
+		/// <summary>Texts set in the inspector: type, field, value (the share link is the store page that RateUs opens).</summary>
 		static readonly (string type, string field, string value)[] Values =
 		{
-			("GameManager", "FShareLink", "https://play.google.com/store/apps/details?id=com.ralletec.golmaaljunior"),
+			("GameManager", "FShareLink", "market://details?id=" + LeaderBoardManager.packageName),
 			("GameManager", "FShareImage", "https://www.publisher.example/icon.png"),
 		};
 
