@@ -181,6 +181,8 @@ namespace Host
 				var owner = Single(Find(v.type));
 				owner.GetType().GetField(v.field).SetValue(owner, v.value);
 			}
+			// The licence popup is saved closed: the legal screen's document buttons open it.
+			FieldObject("LegalAgreementManager.popup_Eula").SetActive(false);
 			FillPlayerDummies();
 			FillBikes();
 			FillArt();
