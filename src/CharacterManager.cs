@@ -46,7 +46,7 @@ public class CharacterManager : MonoBehaviour
 		{
 			// If the plugin returns null, the list loop below runs on whatever asset was assigned,
 			// and throws if none was.
-			CharacterInfo = new CharacterInfoData();
+			CharacterInfo = ScriptableObject.CreateInstance<CharacterInfoData>();
 			JsonUtility.FromJsonOverwrite( result, CharacterInfo);
 		}
 		Debug.LogWarning("------------ CHARACTER DATA --------------------");
@@ -73,8 +73,7 @@ public class CharacterManager : MonoBehaviour
 
     void ReadCharacterUnlockData()
     {
-        // Covers enum values 1 to 4 only; a fifth type is never restored from prefs.
-        for(int i=1; i<5; ++i)
+        for(int i=1; i<(int)CharacterType.MAX; ++i)
         {
             if(PlayerPrefs.HasKey(((CharacterType)i).ToString()+KEY_CHARACTER_UNLOCK))
             {
@@ -86,7 +85,7 @@ public class CharacterManager : MonoBehaviour
 
     void ReadBikesUnlockData()
     {
-        for (int i = 1; i < 5; ++i)
+        for (int i = 1; i < (int)BikeType.MAX; ++i)
         {
             if (PlayerPrefs.HasKey(((BikeType)i).ToString() + KEY_CHARACTER_UNLOCK))
             {
@@ -98,7 +97,7 @@ public class CharacterManager : MonoBehaviour
 
     void ReadCharacterTokensData()
     {
-        for (int i = 1; i < 5; ++i)
+        for (int i = 1; i < (int)CharacterType.MAX; ++i)
         {
             CharacterType ct = (CharacterType)i;
             if (PlayerPrefs.HasKey(ct.ToString() + KEY_CHARACTER_TOKEN_COUNT))
@@ -329,7 +328,7 @@ public class CharacterManager : MonoBehaviour
 
 	public bool IsAllCharacterUnlocked()
 	{
-		for(int i=1; i<5; ++i)
+		for(int i=1; i<(int)CharacterType.MAX; ++i)
 		{
 			Character c = GetCharacterData((CharacterType)i);
 			if (!c.bIsUnlocked && !c.UnlockByIAP && !c.comingSoon)

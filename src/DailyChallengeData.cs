@@ -7,9 +7,9 @@ public class DailyChallengeData : ScriptableObject
 {
     public DailyChallengeWordData data;
     /// <summary>
-    /// Backslash separators; combined with Application.dataPath in ReadDataFromLocalFile.
+    /// Forward slashes, which every platform takes; combined with Application.dataPath in ReadDataFromLocalFile.
     /// </summary>
-    public const string projectFilePath =  "Resources\\SeldeTroData\\game_variable_api_files\\cdn_files\\DailyChallengeWordData.txt";
+    public const string projectFilePath =  "Resources/SeldeTroData/game_variable_api_files/cdn_files/DailyChallengeWordData.txt";
 
     public void SaveData()
     {
@@ -24,9 +24,10 @@ public class DailyChallengeData : ScriptableObject
 	public void ReadDataFromLocalFile()
     {
         string collectablesPath = Path.Combine(Application.dataPath, projectFilePath);
-        // The reader is never disposed, and a missing file throws.
+        // A missing file throws.
         StreamReader fileReader = new StreamReader(collectablesPath);
         string dataAsJson = fileReader.ReadToEnd();
+        fileReader.Close();
         // FromJson replaces data entirely; fields missing in the file come back as defaults.
         data = JsonUtility.FromJson<DailyChallengeWordData>(dataAsJson);
 		Debug.LogError(dataAsJson);

@@ -120,8 +120,8 @@ public class DailyRewardSubPanel : MonoBehaviour {
     }
 
     /// <summary>
-    /// Tick and claim button are hidden first, so only FINISHED leaves the claim button in its
-    /// prior state; NONE changes nothing else.
+    /// Tick and claim button are hidden first; only FINISHED, a reward ready to claim, shows the
+    /// claim button again. NONE changes nothing else.
     /// </summary>
     private void UpdatePanelData()
     {
@@ -155,6 +155,7 @@ public class DailyRewardSubPanel : MonoBehaviour {
             case PanelStatus.FINISHED:
 			m_OuterGlow.gameObject.SetActive (true);
 			m_BlackBg.gameObject.SetActive (true);
+			ClaimButton.gameObject.SetActive (true);
 			m_fadeImage.gameObject.SetActive (false);
 
                 break;

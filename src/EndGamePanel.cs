@@ -130,7 +130,7 @@ public class EndGamePanel : MonoBehaviour
         }
 
 		StartCoroutine(CheckDoubleCoinButton());
-		StartCoroutine(InitLeaderboard());
+		StartCoroutine("InitLeaderboard");
 		
 
 		if (!StorePanel.instance.IsFBClaimed())
@@ -186,7 +186,8 @@ public class EndGamePanel : MonoBehaviour
 		if (FBLogin_Btn != null)
 		FBLogin_Btn.gameObject.SetActive(false);
 		loadingImage.SetActive(true);
-		StartCoroutine(InitLeaderboard());
+		StopCoroutine("InitLeaderboard");
+		StartCoroutine("InitLeaderboard");
 	}
 	
 	void OnLogout()

@@ -249,12 +249,12 @@ public class EnemyProjectile : ObstacleObject
                 targetPos.x = fallCurveX.Evaluate(fallTimer);
                 targetPos.y = fallCurveY.Evaluate(fallTimer);
                 // With fallTime 1 and fallDistance 10, z ends at startPositionZ - 10.
-                targetPos.z = startPositionZ - fallTimer * fallDistance / fallTime;
+                targetPos.z = startPositionZ - fallTimer * fallDistance;
                 transform.position = targetPos;
                 transform.rotation = Quaternion.Euler(rotCurve.Evaluate(fallTimer), 0f, 0f);
                 // Once the fall ends, once stops both timers and the projectile moves with the
                 // track.
-                if (fallTimer >= fallTime)
+                if (fallTimer >= 1f)
                 {
                     once = true;
                     state = EnemyProjectileStates.Forward;

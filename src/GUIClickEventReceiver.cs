@@ -67,8 +67,8 @@ public class GUIClickEventReceiver : MonoBehaviour {
 			AndroidUtil.ShowToast("Can't go back", ToastDuration.Short, ToastPosition.bottom);
 			return;
 		}
-		// Never cleared in the shown cases, so every case that ends with break plays ButtonPress
-		// at the bottom. Cases that return skip it.
+		// Cleared only by FacebookLogin, which plays its own; every other case that ends with break
+		// plays ButtonPress at the bottom. Cases that return skip it.
 		bool playButtonPressSound = true;
 
 		string lapCount;
@@ -679,14 +679,13 @@ public class GUIClickEventReceiver : MonoBehaviour {
 					}
 					else
 					{
+						// The interstitial shows whenever ads are not removed.
+						if (DataManager.instance.getAdRemoval () == 0) 
+						{
+							AdMonetizationVariables.ShowInterstitialAd (AdMonetizationVariables.MAIN_MENU, null);
+						}
 						if(DataManager.instance.getSFXState())
 						{
-							// The interstitial is tied to the SFX setting, so it shows only when
-							// sound effects are on and ads are not removed.
-							if (DataManager.instance.getAdRemoval () == 0) 
-							{
-								AdMonetizationVariables.ShowInterstitialAd (AdMonetizationVariables.MAIN_MENU, null);
-							}
 							AudioManager.instance.playSoundEffect (SoundEffects.ButtonBack);
 						}
 						GotoSpecificPanel();
@@ -1347,7 +1346,7 @@ public class GUIClickEventReceiver : MonoBehaviour {
 
 			case ClickType.MainMenuPopUp:
 			{
-				RGAnalyticsManager.SendEvent_LittleSingham ("Run_Pause", (DataManager.instance.GetProgressionLevel () + 1).ToString (), DataManager.instance.getScore ().ToString (), DataManager.instance.GetReviveCount ().ToString (), lapPercentage, string.Empty, DataManager.instance.GetActiveDailyChallengePickedUpWord ().Length.ToString (), GameManager.TotalGamesPlayed.ToString (), "Resume");
+				RGAnalyticsManager.SendEvent_LittleSingham ("Run_Pause", (DataManager.instance.GetProgressionLevel () + 1).ToString (), DataManager.instance.getScore ().ToString (), DataManager.instance.GetReviveCount ().ToString (), lapPercentage, string.Empty, DataManager.instance.GetActiveDailyChallengePickedUpWord ().Length.ToString (), GameManager.TotalGamesPlayed.ToString (), "Main_Menu");
 				GUIManager.instance.ShowMainMenuPopUp();
 				break;
 			}
@@ -2155,9 +2154,8 @@ public class GUIClickEventReceiver : MonoBehaviour {
 					else 
 					{
 						GUIManager.instance.ShowMysterBoxTimerPopup (true);
+						FirebaseAnalyticsManager.SharedInstance.SendAnalyticEvent_HomeTap (A_HomeTap.Gift_Box);
 					}					
-				// Sent on every tap, locked or not, so an unlocked tap reports Gift_Box twice.
-				FirebaseAnalyticsManager.SharedInstance.SendAnalyticEvent_HomeTap (A_HomeTap.Gift_Box);
 				break;
 			}
 			#endregion
@@ -2174,7 +2172,7 @@ public class GUIClickEventReceiver : MonoBehaviour {
                     }
 
 				GUIManager.instance.showGUI (GUIState.FreeSpin);
-				    RGAnalyticsManager.SendEvent_LittleSingham("Main_Menu", "Free_Safe_Box");
+				    RGAnalyticsManager.SendEvent_LittleSingham("Main_Menu", "Spin_Wheel");
 			    FirebaseAnalyticsManager.SharedInstance.SendAnalyticEvent_HomeTap (A_HomeTap.Spin_Wheel);
                     break;
                 }
@@ -2399,7 +2397,9 @@ public class GUIClickEventReceiver : MonoBehaviour {
 			#region NewFacebookImplementation
 			case ClickType.FacebookLogin:
 			{
-				AudioManager.instance.playSoundEffect(SoundEffects.ButtonPress);
+				if (DataManager.instance.getSFXState())
+					AudioManager.instance.playSoundEffect(SoundEffects.ButtonPress);
+				playButtonPressSound = false;
 					if (Application.internetReachability == NetworkReachability.NotReachable)
 					{
 						GUIManager.instance.ShowFullyUpgradePopup(true);

@@ -231,8 +231,9 @@ public class LeaderBoardManager : MonoBehaviour {
             case LeaderBoardType.Friends:
                 LeaderBoardManager.FacebookFriendDataList.Add(_obj);
                 // Records a friend's score that is at or above the player's high score as the next
-                // score to beat. Each such friend overwrites the last, in download order.
-                if (_obj.score >= DataManager.instance.getHighScore() && _obj.id != GameManager.instance.m_userID) {
+                // score to beat, unless a friend already downloaded is nearer above it.
+                if (_obj.score >= DataManager.instance.getHighScore() && _obj.id != GameManager.instance.m_userID
+                    && !LeaderBoardManager.FacebookFriendDataList.Exists(f => f.id != GameManager.instance.m_userID && f.score >= DataManager.instance.getHighScore() && f.score < _obj.score)) {
                     DataManager.instance.SetNextFriendsScore(_obj.score);
                 }
                 if (LeaderBoardManager.FacebookFriendDataList.Count == leaderBoardObjectCount) {
@@ -347,7 +348,8 @@ public class LeaderBoardManager : MonoBehaviour {
         postData.Add("id", GameManager.instance.m_userID);
 
         postData.Add("gameId", gameId);
-        postData.Add("point", DataManager.instance.GetUnsubmittedHighScore().ToString());
+        int submittedScore = DataManager.instance.GetUnsubmittedHighScore();
+        postData.Add("point", submittedScore.ToString());
 
         postData.Add("userDetail", new Dictionary<string, string> { { "name", GameManager.instance.m_username }, { "pic", string.Empty }, { "lan", "en" } });
 
@@ -367,7 +369,9 @@ public class LeaderBoardManager : MonoBehaviour {
             // score.
             if (OnSuccess != null)
                 OnSuccess();
-            DataManager.instance.SetUnsubmittedHighScore(0);
+            // A newer high score set while the post was in flight stays for the next submit.
+            if (DataManager.instance.GetUnsubmittedHighScore() == submittedScore)
+                DataManager.instance.SetUnsubmittedHighScore(0);
             Debug.LogError("SETDATA Completed successfully");
         }
         else {
@@ -458,9 +462,10 @@ public class LeaderBoardManager : MonoBehaviour {
 
     /// <summary>
     /// Subscribes before issuing the Graph call so the result is caught. The handler unsubscribes
-    /// itself, so each call yields one handling.
+    /// itself, and one left by a failed call is dropped first, so each call yields one handling.
     /// </summary>
     public IEnumerator GetFacebookFriendsData () {
+        FacebookSDKManager.OnGraphApiSucceded -= HandleGraphrequest;
         FacebookSDKManager.OnGraphApiSucceded += HandleGraphrequest;
         FacebookSDKManager.Instance.GraphAPI("/me/friends", Facebook.Unity.HttpMethod.GET, null);
         yield return 0;

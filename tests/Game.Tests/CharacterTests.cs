@@ -19,6 +19,24 @@ namespace Game.Tests
 			Assert.Equal(price, Panel.priceLabel.text);
 		}
 
+		/// <summary>Saves the prefs and starts the game again from them.</summary>
+		static Scene Restart()
+		{
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+			try
+			{
+				PlayerPrefs.FilePath = path;
+				PlayerPrefs.Save();
+				Scene second = Scene.Build(path);
+				second.Frames(2);
+				return second;
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
 		[Fact]
 		public void FreshStartHasTheDefaultsAndTheScreenWalksTheCatalogue()
 		{
@@ -51,19 +69,7 @@ namespace Game.Tests
 			Assert.Equal(0, DataManager.instance.GetTotalCoins());
 			Shows("Madhav", "Selected", "");
 
-			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
-			Scene second;
-			try
-			{
-				PlayerPrefs.FilePath = path;
-				PlayerPrefs.Save();
-				second = Scene.Build(path);
-				second.Frames(2);
-			}
-			finally
-			{
-				File.Delete(path);
-			}
+			Scene second = Restart();
 			Assert.True(Characters.IsCharacterUnlocked(CharacterType.Madhav));
 			Assert.Equal(CharacterType.Madhav, Characters.CurrentSelChar);
 			Assert.True(GUIManager.instance.mainMenuPanel.activeSelf);
@@ -77,6 +83,28 @@ namespace Game.Tests
 			Assert.True(end.playerDummies[1].gameObject.activeSelf);
 			Assert.False(end.playerDummies[0].gameObject.activeSelf);
 			Assert.Equal(BikeType.Bike1, end.playerDummies[1].currentBike);
+		}
+
+		[Fact]
+		public void TheFifthCharacterAndBikeKeepTheirUnlockAndTokensAcrossStarts()
+		{
+			Accept();
+			Characters.SetCharCollectedTokens(CharacterType.Lucky, 3);
+			Characters.SetCharacterUnlocked(CharacterType.Lucky);
+			Characters.SetBikeUnlocked(BikeType.Bike5);
+			Restart();
+			Assert.True(Characters.IsCharacterUnlocked(CharacterType.Lucky));
+			Assert.Equal(3, Characters.GetCharacterData(CharacterType.Lucky).CollectedTokens);
+			Assert.True(Characters.IsBikeUnlocked(BikeType.Bike5));
+		}
+
+		[Fact]
+		public void TokensKeepSpawningWhileTheFifthTokenCharacterIsLocked()
+		{
+			Characters.GetCharacterData(CharacterType.Lucky).comingSoon = false;
+			Characters.SetCharacterUnlocked(CharacterType.Madhav);
+			Characters.SetCharacterUnlocked(CharacterType.Laxman1);
+			Assert.True(Characters.infiniteObjectManager.spawnCharacterTokens);
 		}
 
 		[Fact]

@@ -138,6 +138,8 @@ namespace Game.Tests
 			Assert.Equal(500, DataManager.instance.GetTotalCoins());
 			Assert.True(strip.day2.m_Tick.gameObject.activeSelf);
 			Assert.Equal(1, PlayerPrefs.GetInt(DailyRewardPanel.KEY_DAY));
+			strip.day3.m_PanelStatus = DailyRewardSubPanel.PanelStatus.FINISHED;
+			Assert.True(strip.day3.ClaimButton.gameObject.activeSelf);
 		}
 
 		[Fact]

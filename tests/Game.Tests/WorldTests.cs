@@ -84,6 +84,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void JohnyProjectileFallsItsDistanceOverItsFallTime()
+		{
+			var p = W("RedProjectile").GetComponent<EnemyProjectile>();
+			p.linkedEnemy = EnemyAIType.Johny;
+			p.fallTime = 2f;
+			p.fallDistance = 8f;
+			Run();
+			scene.Wait(1);
+			Assert.Equal(EnemyProjectile.EnemyProjectileStates.Prepare, p.state);
+			Assert.InRange(p.transform.position.z, 5.5f, 6.5f);
+			scene.Wait(1.1f);
+			Assert.Equal(EnemyProjectile.EnemyProjectileStates.Forward, p.state);
+		}
+
+		[Fact]
 		public void EnemyEffectsCompanionAndCurvatureFollowTheRun()
 		{
 			Run();
