@@ -129,6 +129,7 @@ public class EndGamePanel : MonoBehaviour
             }
         }
 
+		DoubleCoin.gameObject.SetActive(true);
 		StartCoroutine(CheckDoubleCoinButton());
 		StartCoroutine("InitLeaderboard");
 		

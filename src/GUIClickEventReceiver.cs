@@ -365,6 +365,7 @@ public class GUIClickEventReceiver : MonoBehaviour {
 			#region Missions
 			case ClickType.Missions:
 			{
+				MissionCompletePanel._Source = MissionCompletePanel.eSourceType.MAINMENU;
 				GUIManager.instance.showGUI(GUIState.Missions);
 				break;
 			}

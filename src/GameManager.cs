@@ -410,10 +410,13 @@ public class GameManager : MonoBehaviour
 		reviveTimeLeft = 0f;
 	}
 
+	/// <summary>Closes the offer; a store opened later no longer returns to it.</summary>
 	private void CloseReviveOffer()
 	{
 		ClearReviveTimer();
 		GUIManager.instance.ClosePopup(GUIManager.instance.revivePanel);
+		if (GUIManager.instance.CallBack_Object == GUIManager.instance.revivePanel)
+			GUIManager.instance.CallBack_Object = null;
 	}
 
 	#endregion
@@ -470,6 +473,7 @@ public class GameManager : MonoBehaviour
 			DataManager.instance.levelCoins *= 2;
 			GUIManager.instance.endGameCoins.text = DataManager.instance.levelCoins.ToString();
 			EndGamePanel.instance.CoinUpdate();
+			EndGamePanel.instance.StartCoroutine(EndGamePanel.instance.CheckDoubleCoinButton());
 		}
 		else if (placement == AdMonetizationVariables.RETRY)
 		{

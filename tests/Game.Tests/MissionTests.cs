@@ -28,6 +28,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void LevelUpFromTheMenusMissionsAfterARunStaysOffItsResults()
+		{
+			Accept();
+			scene.Click("PlaceholderTutorial");
+			scene.Touch("MysteryBox");
+			scene.Wait(15);
+			scene.Touch("RedProjectile");
+			scene.Click("ReviveNo");
+			scene.Click("MissionCompletionNextButton");
+			scene.Click("MainMenu");
+			DataManager.instance.adjustTotalCoins(500);
+			scene.Click("Missions");
+			scene.Click("BuyMission2");
+			scene.Click("LevelUpCollect");
+			Assert.True(Gui.missionCompletedPanel.activeSelf);
+			Assert.False(Gui.endGamePanel.activeSelf);
+		}
+
+		[Fact]
 		public void SkippingAMissionCostsCoins()
 		{
 			Accept();

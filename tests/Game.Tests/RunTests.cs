@@ -140,6 +140,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void StoreOpenedAfterADeclinedReviveGoesBackToTheMenu()
+		{
+			Play(1);
+			scene.Touch("RedProjectile");
+			scene.Click("Revive");
+			scene.Click("ReviveNo");
+			scene.Click("MainMenu");
+			int coins = DataManager.instance.GetTotalCoins();
+			scene.Click("PopUpToStoreNaans");
+			scene.Click("BackFromStore");
+			Assert.True(Gui.mainMenuPanel.activeSelf);
+			scene.Wait(GameManager.instance.reviveDuration + 1);
+			Assert.Equal(coins, DataManager.instance.GetTotalCoins());
+			Assert.False(Gui.endGamePanel.activeSelf);
+		}
+
+		[Fact]
 		public void ReviveTimerRunningOutEndsTheRun()
 		{
 			Play(1);
@@ -177,6 +194,14 @@ namespace Game.Tests
 			Assert.Equal((2 * coins).ToString(), Gui.endGameCoins.text);
 			Assert.Equal(2 * coins, DataManager.instance.GetTotalCoins());
 			Assert.Equal((2 * coins).ToString(), panel.CurrentCoins.text);
+			Assert.False(panel.DoubleCoin.gameObject.activeSelf);
+			scene.Click("Restart");
+			scene.Touch("JetPack");
+			scene.Wait(6);
+			scene.Touch("RedProjectile");
+			scene.Click("ReviveNo");
+			scene.Frames(2);
+			Assert.True(panel.DoubleCoin.gameObject.activeSelf);
 		}
 
 		[Fact]
