@@ -71,18 +71,13 @@ public class GUIClickEventReceiver : MonoBehaviour {
 		// plays ButtonPress at the bottom. Cases that return skip it.
 		bool playButtonPressSound = true;
 
-		string lapCount;
-		lapCount = DataManager.instance.GetLapcount ().ToString ();
-
 		// Distance into the current lap. Example: with distanceforlap 1000 and distance plus score
 		// 2350, this is 350. distanceforlap must be nonzero, or the integer % throws.
-		int iDistPercent = (((DataManager.instance.GetTotalDistanceCovered () + DataManager.instance.getScore ()) % GUIManager.instance.distanceforlap));
-		string lapPercentage;
+		int lapDistance = (DataManager.instance.GetTotalDistanceCovered () + DataManager.instance.getScore ()) % GUIManager.instance.distanceforlap;
 
 		// Converts the lap remainder to a whole percent, truncated. Example: 350 of 1000 gives 35.
 		// Only the Run_Pause events below use it, but it is computed on every click.
-		int iPercentageValue = (int)( ( ( iDistPercent * 100f ) / (GUIManager.instance.distanceforlap) ) );
-		lapPercentage = iPercentageValue.ToString();
+		string lapPercentage = ((int)(lapDistance * 100f / GUIManager.instance.distanceforlap)).ToString();
 
 		switch(clickType)
 		{
@@ -670,9 +665,9 @@ public class GUIClickEventReceiver : MonoBehaviour {
 						// Only index 0 is checked. When all three default items are owned the
 						// store closes. Otherwise the back tap does nothing and the press sound
 						// still plays.
-						int pant = 0 ;
-						if(PlayerPrefs.GetInt ("PantBought_" + pant,0)==1 && PlayerPrefs.GetInt ("ShirtBought_" + pant,0)==1
-						   && PlayerPrefs.GetInt ("ShoesBought_" + pant,0)==1)
+						int defaultItemIndex = 0 ;
+						if(PlayerPrefs.GetInt ("PantBought_" + defaultItemIndex,0)==1 && PlayerPrefs.GetInt ("ShirtBought_" + defaultItemIndex,0)==1
+						   && PlayerPrefs.GetInt ("ShoesBought_" + defaultItemIndex,0)==1)
 						{
 							GotoSpecificPanel();
 							return;
@@ -2489,16 +2484,16 @@ public class GUIClickEventReceiver : MonoBehaviour {
 	public void OpenGPGSPanel()
     {
         GUIManager.instance.mainMenuPanel.SetActive (false);
-        GUIState temp = GUIManager.instance.guiState;
+        GUIState currentState = GUIManager.instance.guiState;
 
         // The panel opens only from menu-like states and before a run starts. Otherwise the main
         // menu is hidden and nothing replaces it.
         if (GUIManager.instance.guiState != GUIState.CharacterSelection)
         {
-            if (temp != GUIState.Store
-			    && temp != GUIState.DailyChallenge
-			    	&& temp != GUIState.TimerMysteryBox 
-                    && temp != GUIState.Stats
+            if (currentState != GUIState.Store
+			    && currentState != GUIState.DailyChallenge
+			    	&& currentState != GUIState.TimerMysteryBox 
+                    && currentState != GUIState.Stats
                     && !GUIManager.instance.GameStarted) 
             {
                 GUIManager.instance.showGUI (GUIState.GPGSPanelOpen);
