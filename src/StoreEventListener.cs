@@ -344,7 +344,7 @@ public class StoreEventListener : MonoBehaviour
                 // The balance label refreshes before the connectivity check, so it updates even
                 // when the purchase is refused offline.
                 StorePanel.instance.CoinUpdate();
-                string itemName1 = "com.ralletec.golmaaljunior.pack1";
+                string pouchProductId = "com.ralletec.golmaaljunior.pack1";
                 if (Application.internetReachability == NetworkReachability.NotReachable)
                 {
                     NoInternetOnPurchase();
@@ -360,13 +360,13 @@ public class StoreEventListener : MonoBehaviour
                     GUIManager.instance.EnableBlockerPopup(true);
                     // Consumable, so the same pack can be bought again. The OnBuy methods above
                     // add the matching tokens.
-                    IAPManager.Instance.PurchaseIAPItem(itemName1, RGPurchaseType.InAppConsumable, string.Empty);
+                    IAPManager.Instance.PurchaseIAPItem(pouchProductId, RGPurchaseType.InAppConsumable, string.Empty);
                 }
                 break;
 
             case StoreEventType.BuyPotOfCurrency:
                 StorePanel.instance.CoinUpdate();
-                string itemName2 = "com.ralletec.golmaaljunior.pack2";
+                string potProductId = "com.ralletec.golmaaljunior.pack2";
                 if (Application.internetReachability == NetworkReachability.NotReachable)
                 {
                     NoInternetOnPurchase();
@@ -377,13 +377,13 @@ public class StoreEventListener : MonoBehaviour
                     GUIManager.instance.HideBuyMoreCoinsPopup();
                     GUIManager.instance.ShowLoadingPanel(true);
                     GUIManager.instance.EnableBlockerPopup(true);
-                    IAPManager.Instance.PurchaseIAPItem(itemName2, RGPurchaseType.InAppConsumable, string.Empty);
+                    IAPManager.Instance.PurchaseIAPItem(potProductId, RGPurchaseType.InAppConsumable, string.Empty);
                 }
                 break;
 
             case StoreEventType.BuyBarrelOfCurrency:
                 StorePanel.instance.CoinUpdate();
-                string itemName3 = "com.ralletec.golmaaljunior.pack3";
+                string barrelProductId = "com.ralletec.golmaaljunior.pack3";
                 if (Application.internetReachability == NetworkReachability.NotReachable)
                 {
                     NoInternetOnPurchase();
@@ -394,13 +394,13 @@ public class StoreEventListener : MonoBehaviour
                     GUIManager.instance.HideBuyMoreCoinsPopup();
                     GUIManager.instance.ShowLoadingPanel(true);
                     GUIManager.instance.EnableBlockerPopup(true);
-                    IAPManager.Instance.PurchaseIAPItem(itemName3, RGPurchaseType.InAppConsumable, string.Empty);
+                    IAPManager.Instance.PurchaseIAPItem(barrelProductId, RGPurchaseType.InAppConsumable, string.Empty);
                 }
                 break;
 
             case StoreEventType.BuyStarterpack:
                 StorePanel.instance.CoinUpdate();
-                string itemName4 = "com.ralletec.golmaaljunior.starterpack";
+                string starterPackProductId = "com.ralletec.golmaaljunior.starterpack";
                 if (Application.internetReachability == NetworkReachability.NotReachable)
                 {
                     NoInternetOnPurchase();
@@ -418,7 +418,7 @@ public class StoreEventListener : MonoBehaviour
                     GUIManager.instance.ShowLoadingPanel(true);
                     GUIManager.instance.EnableBlockerPopup(true);
                     // Consumable, although OnBuyStarterpack also sets StarterPackPurchased.
-                    IAPManager.Instance.PurchaseIAPItem(itemName4, RGPurchaseType.InAppConsumable, string.Empty);
+                    IAPManager.Instance.PurchaseIAPItem(starterPackProductId, RGPurchaseType.InAppConsumable, string.Empty);
                 }
                 break;
 #endregion
@@ -552,7 +552,7 @@ public class StoreEventListener : MonoBehaviour
                     break;
                 }
             case StoreEventType.AdRemoval:
-                string itemName = "com.ralletec.golmaaljunior.noads";
+                string noAdsProductId = "com.ralletec.golmaaljunior.noads";
                 if (Application.internetReachability == NetworkReachability.NotReachable)
                 {
                     NoInternetOnPurchase();
@@ -570,7 +570,7 @@ public class StoreEventListener : MonoBehaviour
                         Debug.LogError("$$$ AdRemoval Clicked");
                         // Non-consumable, unlike the coin packs, so the store treats it as owned
                         // once bought.
-                        IAPManager.Instance.PurchaseIAPItem(itemName, RGPurchaseType.InAppNonConsumable, string.Empty);
+                        IAPManager.Instance.PurchaseIAPItem(noAdsProductId, RGPurchaseType.InAppNonConsumable, string.Empty);
                     }
                     else
                     {
@@ -583,9 +583,9 @@ public class StoreEventListener : MonoBehaviour
             case StoreEventType.RestorePurchase:
 
                 // The array goes to the billing, which answers each owned product like a purchase.
-                string[] consumableIDs = { "com.ralletec.golmaaljunior.noads"};
+                string[] productIds = { "com.ralletec.golmaaljunior.noads"};
                 Debug.LogError("$$$ Restore Purchase Initiated");
-                IAPManager.Instance.RestorePurchases(consumableIDs);
+                IAPManager.Instance.RestorePurchases(productIds);
                 RGAnalyticsManager.SendEvent_LittleSingham("Setting", "Restore_Purchase", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
                 break;
         }

@@ -708,14 +708,13 @@ public class StorePanel : MonoBehaviour
     /// </summary>
     public void ShowStarterPackJson()
     {
-        ItemQuantities col = new ItemQuantities();
-        col.quantities = new string[IAPItems[0].quantityLabels.Length];
-		for(int i=0;i<col.quantities.Length;i++)
+        ItemQuantities itemQuantities = new ItemQuantities();
+        itemQuantities.quantities = new string[IAPItems[0].quantityLabels.Length];
+		for(int i=0;i<itemQuantities.quantities.Length;i++)
         {
-            col.quantities[i] = IAPItems[0].quantityLabels[i].text;
+            itemQuantities.quantities[i] = IAPItems[0].quantityLabels[i].text;
         }
-        string str_swapPrefColl = JsonUtility.ToJson(col);
-        Debug.Log(str_swapPrefColl);
+        Debug.Log(JsonUtility.ToJson(itemQuantities));
     }
 
 }
