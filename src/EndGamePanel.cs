@@ -119,11 +119,11 @@ public class EndGamePanel : MonoBehaviour
 
         if (LeaderBoardManager.FacebookFriendDataList != null && LeaderBoardManager.FacebookFriendDataList.Count > 0)
         {
-            foreach (var VARIABLE in LeaderBoardManager.FacebookFriendDataList)
+            foreach (var friend in LeaderBoardManager.FacebookFriendDataList)
             {
-                if (VARIABLE.id == GameManager.instance.m_userID && VARIABLE.score < DataManager.instance.getScore(false))
+                if (friend.id == GameManager.instance.m_userID && friend.score < DataManager.instance.getScore(false))
                 {
-                    VARIABLE.score = DataManager.instance.getHighScore();
+                    friend.score = DataManager.instance.getHighScore();
                  
                 }
             }
@@ -203,9 +203,9 @@ public class EndGamePanel : MonoBehaviour
         FacebookSDKManager.OnLoginSucceded -= OnLoginSuccess;
         FacebookSDKManager.OnLogout -= OnLogout;
         
-        foreach ( Transform grid in leaderboardGrid.transform)
+        foreach ( Transform row in leaderboardGrid.transform)
 		{
-			Destroy(grid.gameObject);
+			Destroy(row.gameObject);
 		}
 
         if (DataManager.instance.getAdRemoval() == 0)

@@ -104,8 +104,7 @@ public class LeaderBoardManager : MonoBehaviour {
                     _obj.name = _obj.name.Substring(0, _obj.name.IndexOf(" "));
                 _obj.score = int.Parse(_item["point"].ToString());
                 _obj.rank = int.Parse(_item["rank"].ToString());
-                string url = (string)profile["pic"];
-                _obj.picUrl = url;
+                _obj.picUrl = (string)profile["pic"];
                 profileList.Add(_obj);
             }
 
@@ -207,7 +206,7 @@ public class LeaderBoardManager : MonoBehaviour {
     /// expected count of entries has arrived. Downloads finish in any order, which is why the sort
     /// happens at the end.
     /// </summary>
-    private IEnumerator ProfilePic_Download(FBUserData _obj, string url, LeaderBoardType leaderBoardType, int leaderBoardObjectCount) {
+    private IEnumerator ProfilePic_Download(FBUserData _obj, string url, LeaderBoardType leaderBoardType, int expectedCount) {
         WWW www = new WWW(url);
         yield return www;
         _obj.profile_pic = www.texture;
@@ -216,14 +215,14 @@ public class LeaderBoardManager : MonoBehaviour {
             case LeaderBoardType.Daily:
             case LeaderBoardType.Weekly:
                 weeklyUserDataList.Add(_obj);
-                if (weeklyUserDataList.Count == leaderBoardObjectCount) {
+                if (weeklyUserDataList.Count == expectedCount) {
                     weeklyUserDataList = SortByRank(weeklyUserDataList);
                     leaderBoardPanel.UpdateLeaderBoard(leaderBoardType);
                 }
                 break;
             case LeaderBoardType.Global:
                 globalUserDataList.Add(_obj);
-                if (globalUserDataList.Count == leaderBoardObjectCount) {
+                if (globalUserDataList.Count == expectedCount) {
                     globalUserDataList = SortByRank(globalUserDataList);
                     leaderBoardPanel.UpdateLeaderBoard(leaderBoardType);
                 }
@@ -236,7 +235,7 @@ public class LeaderBoardManager : MonoBehaviour {
                     && !LeaderBoardManager.FacebookFriendDataList.Exists(f => f.id != GameManager.instance.m_userID && f.score >= DataManager.instance.getHighScore() && f.score < _obj.score)) {
                     DataManager.instance.SetNextFriendsScore(_obj.score);
                 }
-                if (LeaderBoardManager.FacebookFriendDataList.Count == leaderBoardObjectCount) {
+                if (LeaderBoardManager.FacebookFriendDataList.Count == expectedCount) {
                     LeaderBoardManager.FacebookFriendDataList = SortByRank(LeaderBoardManager.FacebookFriendDataList);
                     // The friends board can load in the background, so the panel is refreshed only
                     // while it is visible.
@@ -409,9 +408,9 @@ public class LeaderBoardManager : MonoBehaviour {
                 Debug.LogError("Null Dictionary recieved");
                 yield return null;
             } else {
-                string isValid = dict["status"] as string;
+                string status = dict["status"] as string;
 
-                if (isValid == "ok") {
+                if (status == "ok") {
                     Debug.LogError("Facebook --------- isValid");
 
                     Dictionary<string, object> leaderboardData = (Dictionary<string, object>)dict["result"];
