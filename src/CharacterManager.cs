@@ -102,8 +102,8 @@ public class CharacterManager : MonoBehaviour
             CharacterType ct = (CharacterType)i;
             if (PlayerPrefs.HasKey(ct.ToString() + KEY_CHARACTER_TOKEN_COUNT))
             {
-                Character c = GetCharacterData((CharacterType)i);
-                c.CollectedTokens = PlayerPrefs.GetInt(((CharacterType)i).ToString() + KEY_CHARACTER_TOKEN_COUNT);
+                Character c = GetCharacterData(ct);
+                c.CollectedTokens = PlayerPrefs.GetInt(ct.ToString() + KEY_CHARACTER_TOKEN_COUNT);
             }
         }
     }

@@ -83,10 +83,10 @@ public class CurvatureController : MonoBehaviour
                 activeCurve = CurveTypes.LeftBottom;
                 break;
             case CurveTypes.RightBottom:
-                activeCurve = (CurveTypes)(activeCurve + right.collection[ShuffleData.GetNextShuffledElement(right)]);
+                activeCurve = activeCurve + right.collection[ShuffleData.GetNextShuffledElement(right)];
                 break;
             case CurveTypes.LeftBottom:
-                activeCurve = (CurveTypes)(activeCurve + left.collection[ShuffleData.GetNextShuffledElement(left)]);
+                activeCurve = activeCurve + left.collection[ShuffleData.GetNextShuffledElement(left)];
                 break;
         }
     }

@@ -23,9 +23,9 @@ public class DailyChallengeData : ScriptableObject
 
 	public void ReadDataFromLocalFile()
     {
-        string collectablesPath = Path.Combine(Application.dataPath, projectFilePath);
+        string wordDataPath = Path.Combine(Application.dataPath, projectFilePath);
         // A missing file throws.
-        StreamReader fileReader = new StreamReader(collectablesPath);
+        StreamReader fileReader = new StreamReader(wordDataPath);
         string dataAsJson = fileReader.ReadToEnd();
         fileReader.Close();
         // FromJson replaces data entirely; fields missing in the file come back as defaults.

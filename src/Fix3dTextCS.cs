@@ -60,8 +60,7 @@ public class Fix3dTextCS : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shapes right-to-left text for the label. No Arabic shaping is available here, so the text
-	/// comes back as it is.
+	/// Returns the label's text for right-to-left display, unchanged.
 	/// </summary>
 	public static string Arabic(string text, Component label)
 	{

@@ -96,7 +96,7 @@ public class InGameRightPanel : MonoBehaviour {
         if (hoverBoardButton != null) {
             if (DataManager.instance.GetHoverBoardCount() > 0) 
             {
-                GUIManager.instance.activateObject (hoverBoardButton.gameObject, true);
+                GUIManager.instance.activateObject (hoverBoardButton, true);
                 hoverBoardCount.text = DataManager.instance.GetHoverBoardCount ().ToString ();
             }
         }

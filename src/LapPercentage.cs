@@ -9,7 +9,7 @@ public class LapPercentage : MonoBehaviour
     public UISprite Filler_Sprite;
     public UILabel Percentage;
     public UILabel Lapcount;
-    private float _LapPercentage;
+    private float lapDistanceDone;
     private int NoOfLaps_InGame, TotalLaps;
     void Start() { }
     void Awake()
@@ -25,9 +25,9 @@ public class LapPercentage : MonoBehaviour
         NoOfLaps_InGame = (distanceDone / lapdis);
         // Remainder within the current lap, e.g. 25000 % 10000 = 5000, so 50% and a half-filled
         // bar.
-        _LapPercentage = distanceDone % lapdis;
-        Percentage.text = ((int)(_LapPercentage * 100f / (lapdis))).ToString() + "%";
-        Filler_Sprite.fillAmount = _LapPercentage / (lapdis);
+        lapDistanceDone = distanceDone % lapdis;
+        Percentage.text = ((int)(lapDistanceDone * 100f / (lapdis))).ToString() + "%";
+        Filler_Sprite.fillAmount = lapDistanceDone / (lapdis);
         Lapcount.text = NoOfLaps_InGame.ToString();
         // The stored lap count check makes this fire once per lap rather than every frame, and lap
         // zero never announces.

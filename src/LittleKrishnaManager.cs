@@ -34,12 +34,12 @@ public class LittleKrishnaManager : MBSingleton<LittleKrishnaManager>
 
 	public static CharacterType ToCharacterType(Character character)
 	{
-		return (CharacterType)(int)character;
+		return (CharacterType)character;
 	}
 
 	public static Character ToCharacter(CharacterType type)
 	{
-		return (Character)(int)type;
+		return (Character)type;
 	}
 
 	/// <summary>
