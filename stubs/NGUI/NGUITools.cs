@@ -12,7 +12,7 @@ public static class NGUITools
 	/// <summary>Instantiates the prefab under parent, keeping the prefab's local position and scale.</summary>
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
-		GameObject go = (GameObject)Object.Instantiate(prefab);
+		GameObject go = Object.Instantiate(prefab);
 		Vector3 position = prefab.transform.localPosition;
 		Vector3 scale = prefab.transform.localScale;
 		go.transform.parent = parent.transform;

@@ -6,7 +6,7 @@ namespace Game.Tests
 {
 	public class WorldTests : SceneTest
 	{
-		GameObject W(string name)
+		GameObject WorldObject(string name)
 		{
 			return scene.World.transform.Find(name).gameObject;
 		}
@@ -25,7 +25,7 @@ namespace Game.Tests
 			scene.Touch("Magnet");
 			Assert.Equal(1, DataManager.instance.GetNumOfMagnetPowerUpsCollected());
 			Assert.True(PowerUpManager.instance.IsPowerUpActive(PowerUpTypes.CoinMagnet));
-			Assert.False(W("Magnet").activeSelf);
+			Assert.False(WorldObject("Magnet").activeSelf);
 			Assert.Contains("Sound: Collectable_Magnet", Printed());
 			scene.Touch("JetPack");
 			Assert.True(PowerUpManager.instance.IsPowerUpActive(PowerUpTypes.JetPack));
@@ -62,7 +62,7 @@ namespace Game.Tests
 			scene.Touch("GreenProjectile");
 			scene.Wait(5);
 			Assert.Equal(1, GameManager.instance.enemy.hitCount);
-			Assert.False(W("GreenProjectile").activeSelf);
+			Assert.False(WorldObject("GreenProjectile").activeSelf);
 			Assert.True(GameManager.instance.enemy.GetComponent<EnemyVFXManager>().hitEffect.activeSelf);
 			Assert.False(GUIManager.instance.revivePanel.activeSelf);
 		}
@@ -71,7 +71,7 @@ namespace Game.Tests
 		public void ProjectileChargesFliesAtTheRunnerAndIsRemoved()
 		{
 			Accept();
-			var p = W("RedProjectile").transform;
+			var p = WorldObject("RedProjectile").transform;
 			Assert.True(p.localScale.x < 1f);
 			scene.Wait(1);
 			Assert.Equal(1f, p.localScale.x);
@@ -86,7 +86,7 @@ namespace Game.Tests
 		[Fact]
 		public void JohnyProjectileFallsItsDistanceOverItsFallTime()
 		{
-			var p = W("RedProjectile").GetComponent<EnemyProjectile>();
+			var p = WorldObject("RedProjectile").GetComponent<EnemyProjectile>();
 			p.linkedEnemy = EnemyAIType.Johny;
 			p.fallTime = 2f;
 			p.fallDistance = 8f;
@@ -107,16 +107,16 @@ namespace Game.Tests
 			var far = Shader.GetGlobalVector(Shader.PropertyToID("_FarCurve"));
 			scene.Wait(36);
 			Assert.NotEqual(far, Shader.GetGlobalVector(Shader.PropertyToID("_FarCurve")));
-			Assert.Equal(PlayerController.instance.transform.position, W("Follower").transform.position);
+			Assert.Equal(PlayerController.instance.transform.position, WorldObject("Follower").transform.position);
 			scene.Click("Pause");
 			Assert.True(vfx.particleSystems[0].isPaused);
-			Assert.Equal(0f, W("Follower").GetComponent<KrishnaSinghamFollower>().animator.speed);
+			Assert.Equal(0f, WorldObject("Follower").GetComponent<KrishnaSinghamFollower>().animator.speed);
 			scene.Click("Resume");
 			scene.Wait(3);
 			Assert.True(vfx.particleSystems[0].isPlaying);
 			var enemy = GameManager.instance.enemy.gameObject.AddComponent<BoxCollider>();
 			Printed();
-			W("Taunt").SendMessage("OnTriggerEnter", enemy);
+			WorldObject("Taunt").SendMessage("OnTriggerEnter", enemy);
 			Assert.Contains("Sound: Shambala_Taunt", Printed());
 		}
 
@@ -127,10 +127,10 @@ namespace Game.Tests
 			Run();
 			scene.Click("ActivateHeadStart");
 			Assert.Equal(SpecialPowerUpTypes.HeadStart, PowerUpManager.instance.activeSpecialPowerUp);
-			W("Magnet").SendMessage("OnTriggerEnter", new GameObject("Rock").AddComponent<BoxCollider>());
-			Assert.True(W("Magnet").activeSelf);
+			WorldObject("Magnet").SendMessage("OnTriggerEnter", new GameObject("Rock").AddComponent<BoxCollider>());
+			Assert.True(WorldObject("Magnet").activeSelf);
 			scene.Touch("Magnet");
-			Assert.False(W("Magnet").activeSelf);
+			Assert.False(WorldObject("Magnet").activeSelf);
 			Assert.Equal(1, DataManager.instance.GetMagnetCount());
 			Assert.False(PowerUpManager.instance.IsPowerUpActive(PowerUpTypes.CoinMagnet));
 		}
